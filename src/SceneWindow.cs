@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SceneWindow : WindowBase
+{
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SystemWindow : WindowBase
+{
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
