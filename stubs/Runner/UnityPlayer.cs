@@ -1,0 +1,275 @@
+/*
+ * Stand-in for the Unity player: sets the streaming assets and persistent data folders, builds the
+ * root objects of each scene that the game loads by name (there are no scene files), runs the frame
+ * loop of the engine stand-in and reads commands from standard input, one a line.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using VeltaVan;
+
+public static class UnityPlayer
+{
+    public const string StartScene = "GameMain/Scenes/TempMenu";
+
+    public static int Main(string[] args)
+    {
+        Start(args.Length > 0 ? args[0] : "PlayerData");
+        bool quit = false;
+        Application.QuitRequested += () => { Console.WriteLine("Application.Quit: the game ends"); quit = true; };
+        string line;
+        while (!quit && (line = Console.ReadLine()) != null)
+        {
+            if (!Run(line.Trim()))
+            {
+                break;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Points the engine at the data folders, loads the start scene and runs frames until the
+    /// loading bar and the start animation are done.
+    /// </summary>
+    public static void Start(string dataFolder)
+    {
+        Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        Application.persistentDataPath = Path.GetFullPath(dataFolder);
+        Directory.CreateDirectory(Application.persistentDataPath);
+        SceneManager.BuildScene = BuildScene;
+        SceneManager.LoadScene(StartScene);
+        Frames(120);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            EngineLoop.Step();
+        }
+    }
+
+    /// <summary>
+    /// Runs one command; false ends the run.
+    /// </summary>
+    public static bool Run(string line)
+    {
+        if (line.Length == 0 || line.StartsWith("#"))
+        {
+            return true;
+        }
+        string[] parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+        string arg = parts.Length > 1 ? parts[1].Trim() : "";
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "wait":
+                Frames(int.Parse(arg));
+                return true;
+            case "key":
+                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                Frames(2);
+                return true;
+            case "scroll":
+                Input.SetAxis("Mouse ScrollWheel", float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                Frames(2);
+                return true;
+            case "show":
+                Console.Write(Show());
+                return true;
+        }
+        GameObject target = Find(arg);
+        if (target == null)
+        {
+            Console.WriteLine("no object: " + arg);
+            return true;
+        }
+        var data = new PointerEventData(null);
+        switch (parts[0])
+        {
+            case "click":
+                Pointer<IPointerEnterHandler>(target, h => h.OnPointerEnter(data), "OnMouseEnter");
+                Pointer<IPointerDownHandler>(target, h => h.OnPointerDown(data), "OnMouseDown");
+                Pointer<IPointerUpHandler>(target, h => h.OnPointerUp(data), "OnMouseUp");
+                Pointer<IPointerClickHandler>(target, h => h.OnPointerClick(data), null);
+                Pointer<IPointerExitHandler>(target, h => h.OnPointerExit(data), "OnMouseExit");
+                break;
+            case "hover":
+                Pointer<IPointerEnterHandler>(target, h => h.OnPointerEnter(data), "OnMouseEnter");
+                Message(target, "OnMouseOver");
+                break;
+            case "press":
+                Pointer<IPointerDownHandler>(target, h => h.OnPointerDown(data), "OnMouseDown");
+                break;
+            case "release":
+                Pointer<IPointerUpHandler>(target, h => h.OnPointerUp(data), "OnMouseUp");
+                break;
+            default:
+                Console.WriteLine("unknown command: " + line);
+                return true;
+        }
+        Frames(2);
+        return true;
+    }
+
+    private static void Pointer<T>(GameObject target, Action<T> send, string mouseMessage) where T : class
+    {
+        foreach (var component in target.GetComponents<Component>())
+        {
+            if (component is T handler && Enabled(component))
+            {
+                send(handler);
+            }
+        }
+        if (mouseMessage != null)
+        {
+            Message(target, mouseMessage);
+        }
+    }
+
+    private static bool Enabled(Component component)
+    {
+        return !(component is Behaviour behaviour) || behaviour.enabled;
+    }
+
+    private static void Message(GameObject target, string name)
+    {
+        foreach (var component in target.GetComponents<MonoBehaviour>())
+        {
+            component.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(component, null);
+        }
+    }
+
+    public static string PathOf(Transform transform)
+    {
+        return transform.parent == null ? transform.name : PathOf(transform.parent) + "/" + transform.name;
+    }
+
+    /// <summary>
+    /// The active object at that full path, or else the first active one whose path ends with it.
+    /// </summary>
+    public static GameObject Find(string path)
+    {
+        GameObject match = null;
+        foreach (var root in EngineLoop.Roots.ToList())
+        {
+            Walk(root.transform, t =>
+            {
+                string full = PathOf(t);
+                if (match == null && t.gameObject.activeInHierarchy && (full == path || full.EndsWith("/" + path)))
+                {
+                    match = t.gameObject;
+                }
+            });
+        }
+        return match;
+    }
+
+    private static void Walk(Transform transform, Action<Transform> visit)
+    {
+        visit(transform);
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            Walk(transform.GetChild(i), visit);
+        }
+    }
+
+    /// <summary>
+    /// The active objects, one a line and indented by depth, with what each shows.
+    /// </summary>
+    public static string Show()
+    {
+        var text = new System.Text.StringBuilder();
+        foreach (var root in EngineLoop.Roots.ToList())
+        {
+            ShowTree(root.transform, 0, text);
+        }
+        return text.ToString();
+    }
+
+    private static void ShowTree(Transform transform, int depth, System.Text.StringBuilder text)
+    {
+        if (!transform.gameObject.activeSelf)
+        {
+            return;
+        }
+        text.Append(new string(' ', depth * 2)).Append(transform.name);
+        foreach (var component in transform.GetComponents<Component>())
+        {
+            switch (component)
+            {
+                case Text label when label.text != null && label.text != "":
+                    text.Append(" [text: ").Append(label.text.Replace("\n", " ")).Append(']');
+                    break;
+                case Toggle toggle:
+                    text.Append(" [toggle: ").Append(toggle.isOn).Append(']');
+                    break;
+                case Slider slider:
+                    text.Append(" [slider: ").Append(slider.value.ToString("0.##")).Append(']');
+                    break;
+                case SpriteRenderer renderer when renderer.sprite != null:
+                    text.Append(" [sprite: ").Append(renderer.sprite.name).Append(']');
+                    break;
+                case AudioSource source when source.isPlaying && source.clip != null:
+                    text.Append(" [playing: ").Append(source.clip.name).Append(source.loop ? " loop" : "").Append(" volume ").Append(source.volume.ToString("0.##")).Append(']');
+                    break;
+            }
+        }
+        text.AppendLine();
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            ShowTree(transform.GetChild(i), depth + 1, text);
+        }
+    }
+
+    /// <summary>
+    /// The scene table: what each scene's root objects are, as the scene files would hold them.
+    /// </summary>
+    private static void BuildScene(string name)
+    {
+        if (name == StartScene)
+        {
+            MainCamera();
+            var uiRoot = SceneObject("UIRoot");
+            var main = new GameObject("GameMain");
+            main.SetActive(false);
+            main.AddComponent<GameMain>().UIRoot = uiRoot;
+            main.SetActive(true);
+            new GameObject("SceenManager").AddComponent<SceenManager>();
+        }
+        else if (name == AssetUtil.GetSceneAsset("Loading", false))
+        {
+            var loading = SceneObject("Loading");
+            loading.SetActive(false);
+            var asyncLoad = loading.AddComponent<AsyncLoadScene>();
+            asyncLoad.loadingSlider = loading.transform.Find("Slider/Fill").GetComponent<Image>();
+            asyncLoad.loadingText = loading.transform.Find("Slider/Text").GetComponent<Text>();
+            loading.SetActive(true);
+        }
+    }
+
+    private static GameObject MainCamera()
+    {
+        var camera = SceneObject("Main Camera");
+        camera.tag = "MainCamera";
+        camera.GetComponent<Camera>();
+        camera.transform.Find("CameraTempPosition");
+        return camera;
+    }
+
+    /// <summary>
+    /// A scene object: its children and components are made blank on first ask.
+    /// </summary>
+    private static GameObject SceneObject(string name)
+    {
+        return GameObject.CreateBlank(name);
+    }
+}
