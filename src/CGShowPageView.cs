@@ -287,7 +287,7 @@ public class CGShowPageView : PageViewBase
 
         // The right arrow stays off until this CG's talk reaches TalkFinish, and also when there
         // is no following stage.
-        if (m_StageManager.CG_Stage.CGShow.m_cGState < CGSate.TalkFinish ||m_StageManager.CG_Stage.BackStage==null)
+        if (m_StageManager.CG_Stage.CGShow.m_cGState < CGState.TalkFinish ||m_StageManager.CG_Stage.BackStage==null)
         {
             SetButton(RightBtn, false);
         }

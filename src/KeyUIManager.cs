@@ -189,7 +189,7 @@ public class KeyUIManager : Singletone<KeyUIManager>
     }
     void CloseAddPage(params object[] option)
     {
-        Singletone<UIManager>.Instance.ClosePage();
+        Singletone<UIManager>.Instance.ClosePage(null);
     }
     void ExitGame(params object[] option)
     {

@@ -128,7 +128,7 @@ public class SaveInfomationPageView : PageViewBase
                 }
                 // Each entry is created under SaveObjTran and shown with its save's ID and false
                 // as the first argument.
-                GameUIWidgetBase widgetBase = Singletone<UIManager>.Instance.LoadDynamicWidget(this, "SaveFileUI", SaveObjTran);
+                GameObject widgetBase = Singletone<UIManager>.Instance.LoadDynamicWidget(this, "SaveFileUI", SaveObjTran);
                 widgetBase.GetComponent<SaveFileUIWidget>().ShowUI(false, saveObj.Value.SaveID);
             }
         }

@@ -126,7 +126,7 @@ public class UIManager : Singletone<UIManager>
     /// Each call adds another handler to Spine's Complete event, which fires when an animation on
     /// the skeleton completes. Nothing here removes the handlers.
     /// </summary>
-    public void AddStartEvent(AnimationState.TrackEntryDelegate CallBack)
+    public void AddStartEvent(Spine.AnimationState.TrackEntryDelegate CallBack)
     {
         Start_SkeletonGraphic.AnimationState.Complete += CallBack;
     }

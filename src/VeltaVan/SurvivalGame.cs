@@ -12,7 +12,6 @@ using DG.Tweening;
 using VeltaVan;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.Remoting.Messaging;
 using UnityEngine;
 using static UnityEngine.EventSystems.EventTrigger;
 
@@ -107,7 +106,7 @@ namespace VeltaVan
 
         public void OpenBattlePage()
         {
-            var battlePage = UIManager.Instance.GoPage<BattlePageView, PageControlBase>(UILayer.HudLevel,SceenManager.Instance.IsDestory);
+            UIManager.Instance.GoPage<BattlePageView, PageControlBase>(UILayer.HudLevel,SceenManager.Instance.IsDestory);
             // GameStart() resets this flag to None itself when it begins the first round.
             GameState = GameState.GameStart;
         }

@@ -1,0 +1,7 @@
+/// <summary>
+/// The side an option arrow last moved to.
+/// </summary>
+public enum SelectState
+{
+    Right
+}

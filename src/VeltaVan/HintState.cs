@@ -1,0 +1,10 @@
+namespace VeltaVan
+{
+    /// <summary>
+    /// The guide step shown.
+    /// </summary>
+    public enum HintState
+    {
+        HintNone
+    }
+}

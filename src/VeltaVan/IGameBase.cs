@@ -1,0 +1,9 @@
+namespace VeltaVan
+{
+    /// <summary>
+    /// A game mode: GameBase and the modes built on it.
+    /// </summary>
+    public interface IGameBase
+    {
+    }
+}

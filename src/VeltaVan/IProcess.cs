@@ -1,0 +1,9 @@
+namespace VeltaVan
+{
+    /// <summary>
+    /// Something that runs in steps, as a game mode runs its rounds.
+    /// </summary>
+    public interface IProcess
+    {
+    }
+}

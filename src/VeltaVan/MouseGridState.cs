@@ -1,0 +1,14 @@
+namespace VeltaVan
+{
+    /// <summary>
+    /// What the orb in hand is doing.
+    /// </summary>
+    public enum MouseGridState
+    {
+        None,
+        Selete,
+        PutDown,
+        Cancel,
+        Skip
+    }
+}

@@ -1,0 +1,14 @@
+namespace VeltaVan
+{
+    /// <summary>
+    /// The pointer state of an orb slot.
+    /// </summary>
+    public enum UIGridState
+    {
+        NoneItem,
+        MouseEnter,
+        MouseExit,
+        MouseCilck,
+        MouseCilckEnd
+    }
+}
