@@ -51,7 +51,6 @@ public class GameMain : MonoBehaviour
         Singletone<UIManager>.Instance.Init(UIRoot.transform);
         Singletone<OptionManager>.Instance.Init();
         Singletone<SaveLoad>.Instance.Init();
-        Singletone<CGShowManager>.Instance.Init();
         Singletone<TalkManager>.Instance.Init();
         Singletone<KeyUIManager>.Instance.Init();
         Singletone<HandleManager>.Instance.Init();
@@ -63,6 +62,8 @@ public class GameMain : MonoBehaviour
     {
         Singletone<ResourceLoadManager>.Instance.Init(() =>
         {
+            // The CG shows take their images from the bundles, so they are made once those load.
+            Singletone<CGShowManager>.Instance.Init();
             Singletone<UIManager>.Instance.AddStartEvent(delegate
             {
                 Singletone<UIManager>.Instance.HideStartAni(() =>
