@@ -239,6 +239,8 @@ public static class UnityPlayer
         {
             MainCamera();
             var uiRoot = SceneObject("UIRoot");
+            var pool = uiRoot.transform.Find("UIWidgetPoolManager");
+            pool.GetComponent<UIWidgetPoolManager>().WidgetPoolRoot = pool;
             var main = new GameObject("GameMain");
             main.SetActive(false);
             main.AddComponent<GameMain>().UIRoot = uiRoot;

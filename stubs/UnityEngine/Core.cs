@@ -615,9 +615,27 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Behaviours() { return s_Components.OfType<MonoBehaviour>().ToList(); }
 
+        /// <summary>
+        /// Makes a component; as the engine's serializer does, its serialized lists and arrays
+        /// that are left null start empty.
+        /// </summary>
         internal static Component Create(Type type)
         {
-            return (Component)Activator.CreateInstance(type, true);
+            var component = (Component)Activator.CreateInstance(type, true);
+            for (Type t = type; t != typeof(Component); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
+                    if (!serialized || f.GetValue(component) != null)
+                        continue;
+                    if (f.FieldType.IsArray)
+                        f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+                        f.SetValue(component, Activator.CreateInstance(f.FieldType));
+                }
+            }
+            return component;
         }
 
         /// <summary>A component was added: on an object that is live and active it wakes at once.</summary>

@@ -27,11 +27,12 @@ public class StartTests
     }
 
     [Fact]
-    public void TheGameStartsOnTheStartPageAndQuitOpensTheMessageBox()
+    public void TheGameStartsOnTheStartPageAndQuitAsksFirst()
     {
-        string output = Run("show\nclick QuitButton\nshow\nquit\n");
+        string output = Run("show\nclick QuitButton\nshow\nclick LeftBtn\nquit\n");
         Assert.Contains("GameStartPageView", output);
         Assert.Contains("BeginButton", output);
         Assert.Contains("MegContent [text: 确定退出吗]", output);
+        Assert.Contains("Application.Quit: the game ends", output);
     }
 }
