@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public string path { get; internal set; }
         public int buildIndex { get; internal set; }
     }
 
@@ -54,7 +53,7 @@ namespace UnityEngine.SceneManagement
             }
             if (!s_Known.Contains(path))
                 s_Known.Add(path);
-            s_Active = new Scene { path = path, name = path.Substring(path.LastIndexOf('/') + 1), buildIndex = s_Known.IndexOf(path) };
+            s_Active = new Scene { name = path.Substring(path.LastIndexOf('/') + 1), buildIndex = s_Known.IndexOf(path) };
             BuildScene?.Invoke(path);
         }
 

@@ -41,11 +41,10 @@ namespace UnityEngine.UI
         public Color color;
     }
 
+    /// <summary>No renderer: no vertices are kept, so there is nothing to clear.</summary>
     public class VertexHelper
     {
-        private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
-
-        public void Clear() { m_Vertices.Clear(); }
+        public void Clear() { }
     }
 
     public abstract class Graphic : UIBehaviour
