@@ -14,7 +14,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using VeltaVan;
 
-public static class UnityPlayer
+public static partial class UnityPlayer
 {
     public const string StartScene = "GameMain/Scenes/TempMenu";
 
@@ -57,6 +57,13 @@ public static class UnityPlayer
     }
 
     /// <summary>
+    /// The commands that do a caller's part, each taking the rest of the line.
+    /// </summary>
+    private static readonly Dictionary<string, Action<string>> s_Commands = new Dictionary<string, Action<string>>
+    {
+    };
+
+    /// <summary>
     /// Runs one command; false ends the run.
     /// </summary>
     public static bool Run(string line)
@@ -85,6 +92,12 @@ public static class UnityPlayer
             case "show":
                 Console.Write(Show());
                 return true;
+        }
+        if (s_Commands.TryGetValue(parts[0], out Action<string> command))
+        {
+            command(arg);
+            Frames(2);
+            return true;
         }
         GameObject target = Find(arg);
         if (target == null)
@@ -239,8 +252,7 @@ public static class UnityPlayer
         {
             MainCamera();
             var uiRoot = SceneObject("UIRoot");
-            var pool = uiRoot.transform.Find("UIWidgetPoolManager");
-            pool.GetComponent<UIWidgetPoolManager>().WidgetPoolRoot = pool;
+            uiRoot.transform.Find("UIWidgetPoolManager").GetComponent<UIWidgetPoolManager>();
             var main = new GameObject("GameMain");
             main.SetActive(false);
             main.AddComponent<GameMain>().UIRoot = uiRoot;
@@ -249,12 +261,7 @@ public static class UnityPlayer
         }
         else if (name == AssetUtil.GetSceneAsset("Loading", false))
         {
-            var loading = SceneObject("Loading");
-            loading.SetActive(false);
-            var asyncLoad = loading.AddComponent<AsyncLoadScene>();
-            asyncLoad.loadingSlider = loading.transform.Find("Slider/Fill").GetComponent<Image>();
-            asyncLoad.loadingText = loading.transform.Find("Slider/Text").GetComponent<Text>();
-            loading.SetActive(true);
+            SceneObject("Loading").AddComponent<AsyncLoadScene>();
         }
     }
 

@@ -144,8 +144,29 @@ namespace UnityEngine
             Component component = EngineLoop.Create(type);
             component.m_GameObject = this;
             m_Components.Add(component);
+            if (BlankFilled)
+                FillReferences(component);
             EngineLoop.Attached(component);
             return component;
+        }
+
+        /// <summary>
+        /// A blank object stands for one whose inspector references were set: each engine-typed
+        /// reference field left null points at a child of the field's name.
+        /// </summary>
+        private void FillReferences(Component component)
+        {
+            for (Type t = component.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.GetValue(component) != null || f.FieldType.Namespace?.StartsWith("UnityEngine") != true
+                        || !(f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+                        continue;
+                    Transform child = transform.Find(f.Name);
+                    f.SetValue(component, f.FieldType == typeof(GameObject) ? child.gameObject : (object)child.GetComponent(f.FieldType));
+                }
+            }
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
