@@ -80,7 +80,7 @@ public class KeyUIManager : Singletone<KeyUIManager>
     /// <summary>
     /// The key picks the event name and the UI type picks the handler method, so an entry of Escap
     /// and Back subscribes Back to the Escape event. Registering also clears IsUIInAction so key
-    /// input is accepted again.
+    /// input is accepted again, and shows the page's key hints.
     /// </summary>
     public void RegisterEvent(List<KeyUIEvent> keyUIEventList, string PageName)
     {
@@ -134,6 +134,7 @@ public class KeyUIManager : Singletone<KeyUIManager>
                 EventManager.RegisterEvent(EventType, gameEvent);
             }
         }
+        SetKeyBand(keyUIEventList, true);
     }
     /// <summary>
     /// The handlers take params object[] to fit the EventManager.GameEvent delegate, and option

@@ -61,6 +61,10 @@ public static partial class UnityPlayer
     /// </summary>
     private static readonly Dictionary<string, Action<string>> s_Commands = new Dictionary<string, Action<string>>
     {
+        { "open", OpenPage },
+        { "slide", Slide },
+        { "screen", PrintScreen },
+        { "hold", HoldKey },
     };
 
     /// <summary>
@@ -227,6 +231,15 @@ public static partial class UnityPlayer
                     break;
                 case Slider slider:
                     text.Append(" [slider: ").Append(slider.value.ToString("0.##")).Append(']');
+                    break;
+                case Image image when !image.enabled:
+                    text.Append(" [hidden]");
+                    break;
+                case Image image when image.fillAmount < 1:
+                    text.Append(" [fill: ").Append(image.fillAmount.ToString("0.##")).Append(']');
+                    break;
+                case CanvasGroup group:
+                    text.Append(" [alpha: ").Append(group.alpha.ToString("0.##")).Append(']');
                     break;
                 case SpriteRenderer renderer when renderer.sprite != null:
                     text.Append(" [sprite: ").Append(renderer.sprite.name).Append(']');

@@ -151,16 +151,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A blank object stands for one whose inspector references were set: each engine-typed
-        /// reference field left null points at a child of the field's name.
+        /// A blank object stands for one whose inspector references were set: each engine-typed public
+        /// reference field, and each [SerializeField] one of any component type, left null points at
+        /// a child of the field's name.
         /// </summary>
         private void FillReferences(Component component)
         {
             for (Type t = component.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
             {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.GetValue(component) != null || f.FieldType.Namespace?.StartsWith("UnityEngine") != true
+                    if (f.IsInitOnly || f.GetValue(component) != null
+                        || !(f.IsPublic ? f.FieldType.Namespace?.StartsWith("UnityEngine") == true : f.IsDefined(typeof(SerializeField)))
                         || !(f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
                         continue;
                     Transform child = transform.Find(f.Name);
@@ -588,7 +590,8 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (!b.m_Started && b.m_Awoken && b.isActiveAndEnabled && !b.m_Destroyed)
+                // An object destroyed before its first frame (say, in Awake) never starts.
+                if (!b.m_Started && b.m_Awoken && b.isActiveAndEnabled && !b.m_Destroyed && !s_Destroys.Any(d => d.Key == b || d.Key == b.gameObject))
                 {
                     b.m_Started = true;
                     Send(b, "Start");
