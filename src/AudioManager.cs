@@ -230,8 +230,16 @@ namespace AudioDefine
             Stop(m_SpeakSource);
         }
 
+        /// <summary>
+        /// Stops the CG voice; after a CG's voice, the current show's pending loop voices are
+        /// cancelled too, so none starts once the CG was left.
+        /// </summary>
         public void InterruptCGSound()
         {
+            if (m_CGName != null)
+            {
+                Singletone<CGShowManager>.Instance.InterruptDalyLoopCGSound();
+            }
             Stop(m_CGSource);
             m_CGName = null;
             m_CGSound = null;

@@ -54,14 +54,15 @@ public class SelectHideStagePageView : PageViewBase
     /// </summary>
     private void EnterCureentStage(Stage stage)
     {
-
+        Singletone<UIManager>.Instance.CloseWindow();
+        VeltaVan.SceenManager.Instance.LoadingScene(stage.stage_Data.Name, false);
     }
     /// <summary>
     /// 进入隐藏关
     /// </summary>
     private void EnterHideStage(Stage stage)
     {
-
+        EnterCureentStage(stage.BackStage);
     }
 
 }

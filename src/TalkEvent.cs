@@ -140,7 +140,6 @@ public class TalkEvent
     public void Next_TalkAction(System.Action talk_complete_action)
     {
         if(!IsTalking){
-            Singletone<AudioManager>.Instance.PlaySpeak(CurrentTalk.Sound,CurrentTalk.Isloop);
             if (CurrentTalkCount >= talkList.Count)
             {
                 IsTalking=false;
@@ -157,6 +156,7 @@ public class TalkEvent
             else
             {
                 CurrentTalk = talkList[CurrentTalkCount];
+                Singletone<AudioManager>.Instance.PlaySpeak(CurrentTalk.Sound,CurrentTalk.Isloop);
                 TalkEventAnimator.PlayTalkAnimation();
                 if (talk_complete_action != null)
                 {

@@ -126,11 +126,11 @@ public class WindowBase
             return pageData;
         }
         GameObject GO = GameObject.Instantiate(Singletone<ResourceLoadManager>.Instance.ResourceLoadUIPrefab(pvPagePath));
-        GO.SetActive(false);
         GO.transform.SetParent(m_UIRoot, false);
         GO.name = pvPagePath;
         pageData = new PageData(pvPagePath, GO.GetComponent<PageViewBase>(), new PC(), isAddPage);
         pageData.PageControlBase.InitPageControl(pageData.PageViewBase);
+        GO.SetActive(false);
         PageDataDic.Add(pvPagePath, pageData);
         return pageData;
     }

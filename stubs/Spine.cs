@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Spine runtime (namespaces Spine and Spine.Unity): only the members the game
- * calls. Nothing is drawn. A skeleton data asset is blank unless its Animations are filled in; an
- * animation the data does not list lasts 1 second. Each SkeletonGraphic whose object is active and
+ * calls. Nothing is drawn. A skeleton data asset is blank unless its Animations are filled in (the
+ * runner gives a CG's skeleton the animations its data row names); an animation the data does not
+ * list lasts 1 second. Each SkeletonGraphic whose object is active and
  * enabled advances its AnimationState on UnityEngine.EngineLoop.Frame by Time.deltaTime: an entry
  * fires Complete when its time reaches the animation's end (each pass for a looping one), and an
  * entry queued by AddAnimation takes over the track once its delay has passed.
@@ -204,12 +205,21 @@ namespace Spine.Unity
     /// <summary>A blank skeleton data asset; its name is the one the loader gives it.</summary>
     public class SkeletonDataAsset : ScriptableObject
     {
+        /// <summary>
+        /// Stand-in only: fills a blank skeleton with the animations its file holds (set by the
+        /// runner).
+        /// </summary>
+        public static Action<SkeletonDataAsset, SkeletonData> BuildData;
+
         private SkeletonData skeletonData;
 
         public SkeletonData GetSkeletonData(bool quiet)
         {
             if (skeletonData == null)
+            {
                 skeletonData = new SkeletonData();
+                BuildData?.Invoke(this, skeletonData);
+            }
             return skeletonData;
         }
     }

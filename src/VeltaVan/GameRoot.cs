@@ -99,6 +99,9 @@ namespace VeltaVan
             // Uses the main camera's orthographic size from the game, so a camera tagged
             // MainCamera must exist.
             Camera.main.orthographicSize = m_SurvivalGame.CameraScaleSize;
+            // The level's camera replaces the start scene's, and its moves stay over the map bed.
+            Singletone<CameraManager>.Instance.Init();
+            Singletone<CameraManager>.Instance.SetCameraMoveLine(map.SGMap.WidthID * map.Unit, map.SGMap.HeightID * map.Unit, m_Parent.position);
 
 
             GameMain.Instance.PassportAmount = SaveLoad.Instance.CurrentSaveObject.PassCount;

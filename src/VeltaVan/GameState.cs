@@ -5,8 +5,9 @@ namespace VeltaVan
     /// </summary>
     public enum GameState
     {
-        None,
         Default,
+        // GameStart clears the state with None: like Default, it leaves the rounds running.
+        None = Default,
         GameStart,
         Gameing,
         GamePause,

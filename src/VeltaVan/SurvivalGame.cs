@@ -481,13 +481,15 @@ namespace VeltaVan
         #region //游戏行为实现 （成功,失败,重置,暂停,返回菜单）
         /// <summary>
         /// Clears the state flag and enters Animation, which passes straight through to
-        /// PlayerControll, so the game ends up waiting for the hero's move.
+        /// PlayerControll, so the game ends up waiting for the hero's move, and the guide starts.
         /// </summary>
         public override void GameStart()
         {
             Log.Info("游戏开始");
             GameState = GameState.None;
             TransitionBoutState(BoutState.Animation);
+            // The battle page then shows the stage's first guide step, if any.
+            EventManager.SendEvent("BattlePageView", UIRefreshEvent.UIBattle_GuideStart);
         }
 
         public override void GameSuccess()

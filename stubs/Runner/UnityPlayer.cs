@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Unity player: sets the streaming assets and persistent data folders, builds the
- * root objects of each scene that the game loads by name (there are no scene files), runs the frame
- * loop of the engine stand-in and reads commands from standard input, one a line.
+ * root objects of each scene that the game loads by name (there are no scene files) and the children
+ * that page prefabs hold, runs the frame loop of the engine stand-in and reads commands from
+ * standard input, one a line.
  */
 using System;
 using System.Collections.Generic;
@@ -44,6 +45,10 @@ public static partial class UnityPlayer
         Application.persistentDataPath = Path.GetFullPath(dataFolder);
         Directory.CreateDirectory(Application.persistentDataPath);
         SceneManager.BuildScene = BuildScene;
+        Resources.BuildPrefab = BuildPrefab;
+        Resources.BuildPrefab += BuildStoryPrefab;
+        Spine.Unity.SkeletonDataAsset.BuildData = BuildSkeleton;
+        Resources.BuildPrefab += BuildLevelPrefab;
         SceneManager.LoadScene(StartScene);
         Frames(120);
     }
@@ -62,6 +67,7 @@ public static partial class UnityPlayer
     private static readonly Dictionary<string, Action<string>> s_Commands = new Dictionary<string, Action<string>>
     {
         { "open", OpenPage },
+        { "talk", Talk },
         { "slide", Slide },
         { "screen", PrintScreen },
         { "hold", HoldKey },
@@ -171,17 +177,21 @@ public static partial class UnityPlayer
     }
 
     /// <summary>
-    /// The active object at that full path, or else the first active one whose path ends with it.
+    /// The active object at that full path, or else the first active one whose path ends with it;
+    /// "path#n" takes the n-th such object.
     /// </summary>
     public static GameObject Find(string path)
     {
         GameObject match = null;
+        int hash = path.LastIndexOf('#');
+        int skip = hash > 0 ? int.Parse(path.Substring(hash + 1)) - 1 : 0;
+        path = hash > 0 ? path.Substring(0, hash) : path;
         foreach (var root in EngineLoop.Roots.ToList())
         {
             Walk(root.transform, t =>
             {
                 string full = PathOf(t);
-                if (match == null && t.gameObject.activeInHierarchy && (full == path || full.EndsWith("/" + path)))
+                if (match == null && t.gameObject.activeInHierarchy && (full == path || full.EndsWith("/" + path) || (full + CellTag(t)).EndsWith("/" + path)) && skip-- == 0)
                 {
                     match = t.gameObject;
                 }
@@ -200,11 +210,12 @@ public static partial class UnityPlayer
     }
 
     /// <summary>
-    /// The active objects, one a line and indented by depth, with what each shows.
+    /// The scene's name, then the active objects, one a line and indented by depth, with what each shows.
     /// </summary>
     public static string Show()
     {
         var text = new System.Text.StringBuilder();
+        text.Append("scene: ").AppendLine(SceneManager.GetActiveScene().name);
         foreach (var root in EngineLoop.Roots.ToList())
         {
             ShowTree(root.transform, 0, text);
@@ -218,13 +229,16 @@ public static partial class UnityPlayer
         {
             return;
         }
-        text.Append(new string(' ', depth * 2)).Append(transform.name);
+        text.Append(new string(' ', depth * 2)).Append(transform.name).Append(GridOf(transform));
         foreach (var component in transform.GetComponents<Component>())
         {
             switch (component)
             {
                 case Text label when label.text != null && label.text != "":
                     text.Append(" [text: ").Append(label.text.Replace("\n", " ")).Append(']');
+                    break;
+                case GuideHighlightMask mask when mask.arrow != null:
+                    text.Append(" [hole over: ").Append(mask.arrow.name).Append(']');
                     break;
                 case Toggle toggle:
                     text.Append(" [toggle: ").Append(toggle.isOn).Append(']');
@@ -241,6 +255,9 @@ public static partial class UnityPlayer
                 case CanvasGroup group:
                     text.Append(" [alpha: ").Append(group.alpha.ToString("0.##")).Append(']');
                     break;
+                case SpriteRenderer renderer when !renderer.enabled:
+                    text.Append(" [hidden]");
+                    break;
                 case SpriteRenderer renderer when renderer.sprite != null:
                     text.Append(" [sprite: ").Append(renderer.sprite.name).Append(']');
                     break;
@@ -248,6 +265,22 @@ public static partial class UnityPlayer
                     text.Append(" [playing: ").Append(source.clip.name).Append(source.loop ? " loop" : "").Append(" volume ").Append(source.volume.ToString("0.##")).Append(']');
                     break;
             }
+        }
+        foreach (Image image in transform.GetComponents<Image>())
+        {
+            if (image.enabled && image.sprite != null)
+            {
+                text.Append(" [sprite: ").Append(image.sprite.name).Append(']');
+            }
+        }
+        var rect = (RectTransform)transform;
+        if (transform.root.name == "UIRoot" && rect.anchoredPosition != Vector2.zero)
+        {
+            text.Append(" [at: ").Append(rect.anchoredPosition.x.ToString("0.##")).Append(',').Append(rect.anchoredPosition.y.ToString("0.##")).Append(']');
+        }
+        if (transform.root.name == "UIRoot" && transform.localScale != Vector3.one)
+        {
+            text.Append(" [scale: ").Append(transform.localScale.x.ToString("0.##")).Append(']');
         }
         text.AppendLine();
         for (int i = 0; i < transform.childCount; i++)
@@ -265,7 +298,7 @@ public static partial class UnityPlayer
         {
             MainCamera();
             var uiRoot = SceneObject("UIRoot");
-            uiRoot.transform.Find("UIWidgetPoolManager").GetComponent<UIWidgetPoolManager>();
+            uiRoot.transform.Find("UIWidgetPoolManager").GetComponent<UIWidgetPoolManager>().WidgetPoolRoot.gameObject.SetActive(false);
             var main = new GameObject("GameMain");
             main.SetActive(false);
             main.AddComponent<GameMain>().UIRoot = uiRoot;
@@ -275,6 +308,14 @@ public static partial class UnityPlayer
         else if (name == AssetUtil.GetSceneAsset("Loading", false))
         {
             SceneObject("Loading").AddComponent<AsyncLoadScene>();
+        }
+        else if (name == AssetUtil.GetSceneAsset("SpecialGame"))
+        {
+            BuildSpecialGame();
+        }
+        else if (LevelRow(name) != null)
+        {
+            BuildLevel(LevelRow(name));
         }
     }
 

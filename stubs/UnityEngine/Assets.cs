@@ -2,8 +2,8 @@
  * Stand-in for the Unity engine's assets and their loading (UnityEngine): Resources, AssetBundle
  * and its requests, Sprite, Texture2D, AudioClip, Material and RuntimeAnimatorController. No art is
  * read: each asset asked for is a blank placeholder named after the path asked (a prefab is a
- * blank-filled object named after the file, holding the script of that name where there is one),
- * the same object for the same path and type.
+ * blank-filled object named after the file, holding the script of that name where there is one and
+ * the children the player's BuildPrefab gives it), the same object for the same path and type.
  */
 using System;
 using System.Collections.Generic;
@@ -61,6 +61,7 @@ namespace UnityEngine
                 Type script = typeof(Placeholders).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
                 if (script != null)
                     prefab.AddComponent(script);
+                Resources.BuildPrefab?.Invoke(prefab);
                 return prefab;
             }
             var asset = (Object)Activator.CreateInstance(type, true);
@@ -87,6 +88,12 @@ namespace UnityEngine
 
     public static class Resources
     {
+        /// <summary>
+        /// Stand-in only: gives a prefab placeholder the children its file holds where a page
+        /// needs them (set by the runner).
+        /// </summary>
+        public static Action<GameObject> BuildPrefab;
+
         private static readonly Dictionary<(string, Type), Object> s_Loaded = new Dictionary<(string, Type), Object>();
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
