@@ -74,6 +74,7 @@ public class LevelTests
         Assert.Contains("Hero", Under(shows[1], "Land [grid: 0,1]"));
         // Dropped on the empty slot, it is back there.
         Assert.Equal(3, shows[2].Split('\n').Count(l => l.Trim() == "Item [hidden]"));
+        Assert.Contains("Item [sprite: Assets/Editor/ArtWork/Resources/UI/Common/WandSoil.png]", shows[2]);
         // On the trap: the trap is filled and the hero walks on.
         Assert.Contains("Sprites/Map/TrapFloorLand.png", Under(shows[3], "Trap [grid: 0,6]"));
         Assert.Contains("Soil", Under(shows[3], "Trap [grid: 0,6]"));
@@ -182,16 +183,19 @@ public class LevelTests
         string data = Game.NewDataFolder();
         var save = new SaveObject();
         save.Init();
+        save.SaveID = 0;
+        save.GameTime = "00:00:00";
         save.SaveStageInforList.Add(new SaveStage { StageID = 1, StageState = 4 });
         save.SaveStageInforList.Add(new SaveStage { StageID = 2, StageState = 2 });
         Directory.CreateDirectory(Path.Combine(data, "SaveData"));
         File.WriteAllText(Path.Combine(data, "SaveData", "Save0.sav"), JsonMapper.ToJson(save));
         try
         {
-            string[] shows = Shows(Game.Run("click BeginButton\nwait 120\nclick EnterButton#2\nwait 150\n"
+            string output = Game.Run("click BeginButton\nwait 120\nclick EnterButton#2\nwait 150\n"
                 + "click SoilLand@3,2\n" + Round + "show\nclick Grid\nclick Land@1,0\n" + Round + "show\n"
                 + "click Land@0,3\n" + Round + "show\nclick Grid\nclick Pedal@3,0\n" + Round + "show\n"
-                + "click SkipButton\n" + Round + "click SkipButton\nwait 60\nshow\n", data));
+                + "click SkipButton\n" + Round + "click SkipButton\nwait 60\nshow\n", data);
+            string[] shows = Shows(output);
 
             // The laser facing up reaches the empty land and the empty pedal, and stops at the wall.
             Assert.Contains("Effectlaser3.png", Under(shows[0], "Land [grid: 2,0]"));
@@ -201,12 +205,15 @@ public class LevelTests
             Assert.Contains("RobotRIGHT.png", Under(shows[1], "Land [grid: 1,0]"));
             // At the end of its path the monster turns back.
             Assert.Contains("Monster/leftIdle.png", Under(shows[2], "Land [grid: 2,3]"));
+            // Taking the soil costs the round in which the hero meets it on the signpost's tile:
+            // the hero jumps to the other branch.
+            Assert.Contains("Hero", Under(shows[2], "Land [grid: 1,2]"));
             // Soil on the pedal raises the stab; the soil is spent at the round's end.
             Assert.Contains("SpearOnGear.png", Under(shows[3], "Stab [grid: 3,1]"));
             Assert.Contains("Sprites/Map/SwitchGear.png", Under(shows[3], "Pedal [grid: 3,0]"));
-            // With its signpost tile emptied, the hero keeps to the first branch to the girl.
+            // That branch leads to the girl.
             Assert.Contains("Hero", Under(shows[4], "Land [grid: 1,5]"));
-            Assert.Contains("PlayEndPageView", shows[4]);
+            Assert.Contains("CGShowPageView", shows[4]);
         }
         finally
         {
