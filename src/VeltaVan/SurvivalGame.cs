@@ -489,7 +489,7 @@ namespace VeltaVan
             GameState = GameState.None;
             TransitionBoutState(BoutState.Animation);
             // The battle page then shows the stage's first guide step, if any.
-            //X
+            EventManager.SendEvent("BattlePageView", UIRefreshEvent.UIBattle_GuideStart);
         }
 
         public override void GameSuccess()
