@@ -96,7 +96,7 @@ public class StoryTests
         {
             save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = id <= 12 ? 4 : 2 });
         }
-        save.cGInforList.Add(new CGInfor { talkevent = 1, CGStep = (int)CGState.ALLAnimaiton });
+        save.cGInforList.Add(new CGInfor { talkevent = 12, CGStep = (int)CGState.ALLAnimaiton });
         // Only 105 is a rune (an item of type 4): slots 0 and 2 show, slot 1 and those past the list stay hidden.
         save.DebrisID.AddRange(new[] { 105, 101, 105 });
         Directory.CreateDirectory(Path.Combine(data, "SaveData"));
