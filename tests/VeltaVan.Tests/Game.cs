@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using LitJson;
 
 /// <summary>
 /// Starts the game in the runner (the stand-in for the Unity player) with commands on its standard input.
@@ -34,5 +35,23 @@ public static class Game
     public static string NewDataFolder()
     {
         return Path.Combine(Path.GetTempPath(), "VeltaVanTest" + Guid.NewGuid().ToString("N"));
+    }
+
+    /// <summary>What each `show` printed, from the scene's name on.</summary>
+    public static string[] Shows(string output)
+    {
+        return output.Split("scene: ").Skip(1).ToArray();
+    }
+
+    /// <summary>Writes a slot file as SaveWrite writes it: SaveData/Save{ID}.sav holding the slot's JSON.</summary>
+    public static void WriteSlot(string data, int id, SaveObject save)
+    {
+        Directory.CreateDirectory(Path.Combine(data, "SaveData"));
+        File.WriteAllText(Path.Combine(data, "SaveData", "Save" + id + ".sav"), JsonMapper.ToJson(save));
+    }
+
+    public static SaveObject ReadSlot(string data, int id)
+    {
+        return JsonMapper.ToObject<SaveObject>(File.ReadAllText(Path.Combine(data, "SaveData", "Save" + id + ".sav")));
     }
 }

@@ -9,12 +9,6 @@ public class LevelTests
     private const string Enter = "click BeginButton\nwait 120\nclick EnterButton\nwait 150\n";
     private const string Round = "wait 40\n";
 
-    /// <summary>What each `show` printed, from the scene's name on.</summary>
-    private static string[] Shows(string output)
-    {
-        return output.Split("scene: ").Skip(1).ToArray();
-    }
-
     /// <summary>The line of a show that starts (after its indent) with the text, and the lines under it.</summary>
     private static string Under(string show, string start)
     {
@@ -33,15 +27,10 @@ public class LevelTests
         return string.Join("\n", block);
     }
 
-    private static SaveObject ReadSlot(string data)
-    {
-        return JsonMapper.ToObject<SaveObject>(File.ReadAllText(Path.Combine(data, "SaveData", "Save0.sav")));
-    }
-
     [Fact]
     public void EnteringStageOneBuildsItsMapAndOpensTheBattlePage()
     {
-        string show = Shows(Game.Run(Enter + "show\n"))[0];
+        string show = Game.Shows(Game.Run(Enter + "show\n"))[0];
 
         Assert.StartsWith("SGLevel1", show);
         Assert.Contains("Text [text: 关卡\t1]", show);
@@ -59,7 +48,7 @@ public class LevelTests
     [Fact]
     public void AnOrbIsHintedRefusedReturnedToItsSlotAndPlaced()
     {
-        string[] shows = Shows(Game.Run(Enter + "click CloseButton\nclick Land@1,0\n" + Round
+        string[] shows = Game.Shows(Game.Run(Enter + "click CloseButton\nclick Land@1,0\n" + Round
             + "click Grid\nshow\nclick Land@0,5\nshow\nclick Grid\nshow\nclick Grid\nclick Trap@0,6\n" + Round + "show\n"));
 
         // Picked up from the map into a slot (a round: the hero walks a step), then from the slot:
@@ -88,7 +77,7 @@ public class LevelTests
         string data = Game.NewDataFolder();
         try
         {
-            string[] shows = Shows(Game.Run(Enter + "click CloseButton\n"
+            string[] shows = Game.Shows(Game.Run(Enter + "click CloseButton\n"
                 + "click Land@1,0\n" + Round + "click Grid\nclick Trap@0,6\n" + Round
                 + "click Land@1,1\n" + Round + "click Grid\nclick Grass@1,3\n" + Round
                 + "click Land@1,2\n" + Round + "click Grid\nclick FireLand@1,4\n" + Round + "show\n"
@@ -105,7 +94,7 @@ public class LevelTests
             Assert.DoesNotContain("Win [hidden]", Under(shows[1], "PlayEndPageView"));
             Assert.Contains("Lose [hidden]", Under(shows[1], "PlayEndPageView"));
             Assert.Contains("CGShowPageView", shows[2]);
-            SaveObject save = ReadSlot(data);
+            SaveObject save = Game.ReadSlot(data, 0);
             Assert.Equal((int)StageStateType.Pass, save.SaveStageInforList.First(s => s.StageID == 1).StageState);
             Assert.Equal(1, save.PassCount);
             Assert.Equal(1, save.HintFinish[0]);
@@ -122,7 +111,7 @@ public class LevelTests
     public void TheHeroFallsIntoTheEmptyTrapThenRetriesOrGoesBack()
     {
         string skips = string.Concat(Enumerable.Repeat("click SkipButton\n" + Round, 6));
-        string[] shows = Shows(Game.Run(Enter + "click CloseButton\n" + skips + "wait 40\nshow\nclick LeftBtn\nwait 200\nshow\n"
+        string[] shows = Game.Shows(Game.Run(Enter + "click CloseButton\n" + skips + "wait 40\nshow\nclick LeftBtn\nwait 200\nshow\n"
             + "click CloseButton\n" + skips + "wait 40\nclick RightBtn\nwait 60\nshow\n"));
 
         Assert.Contains("Player/die4.png", Under(shows[0], "Trap [grid: 0,6]"));
@@ -138,7 +127,7 @@ public class LevelTests
     [Fact]
     public void TheGuideShowsItsStepsInOrderAndTheHintPageWalksItsTargets()
     {
-        string[] shows = Shows(Game.Run(Enter + "show\nclick CloseButton\nshow\nclick Land@1,0\n" + Round + "click Grid\nshow\n"
+        string[] shows = Game.Shows(Game.Run(Enter + "show\nclick CloseButton\nshow\nclick Land@1,0\n" + Round + "click Grid\nshow\n"
             + "open HintPageView\nshow\nclick Target1\nclick Target2\nshow\nclick Target3\nshow\n"));
 
         // Step 1 opens the helper page; closing it shows step 2 over the soil, and taking the
@@ -163,12 +152,12 @@ public class LevelTests
         string data = Game.NewDataFolder();
         try
         {
-            string[] shows = Shows(Game.Run(Enter + "click CloseButton\n" + string.Concat(Enumerable.Repeat("click SkipButton\n" + Round, 3))
+            string[] shows = Game.Shows(Game.Run(Enter + "click CloseButton\n" + string.Concat(Enumerable.Repeat("click SkipButton\n" + Round, 3))
                 + "show\nkey K\nwait 60\n", data));
             Assert.Contains("Debris [hidden]", Under(shows[0], "Land [grid: 0,3]"));
-            Assert.Contains(105, ReadSlot(data).DebrisID);
+            Assert.Contains(105, Game.ReadSlot(data, 0).DebrisID);
 
-            string select = Shows(Game.Run("click BeginButton\nwait 120\nshow\n", data))[0];
+            string select = Game.Shows(Game.Run("click BeginButton\nwait 120\nshow\n", data))[0];
             Assert.Contains("EtherImage1 [sprite: Assets/Editor/ArtWork/Resources/UI/Common/EtherImage1.png]", select);
         }
         finally
@@ -187,15 +176,14 @@ public class LevelTests
         save.GameTime = "00:00:00";
         save.SaveStageInforList.Add(new SaveStage { StageID = 1, StageState = 4 });
         save.SaveStageInforList.Add(new SaveStage { StageID = 2, StageState = 2 });
-        Directory.CreateDirectory(Path.Combine(data, "SaveData"));
-        File.WriteAllText(Path.Combine(data, "SaveData", "Save0.sav"), JsonMapper.ToJson(save));
+        Game.WriteSlot(data, 0, save);
         try
         {
             string output = Game.Run("click BeginButton\nwait 120\nclick EnterButton#2\nwait 150\n"
                 + "click SoilLand@3,2\n" + Round + "show\nclick Grid\nclick Land@1,0\n" + Round + "show\n"
                 + "click Land@0,3\n" + Round + "show\nclick Grid\nclick Pedal@3,0\n" + Round + "show\n"
                 + "click SkipButton\n" + Round + "click SkipButton\nwait 60\nshow\n", data);
-            string[] shows = Shows(output);
+            string[] shows = Game.Shows(output);
 
             // The laser facing up reaches the empty land and the empty pedal, and stops at the wall.
             Assert.Contains("Effectlaser3.png", Under(shows[0], "Land [grid: 2,0]"));

@@ -2,16 +2,10 @@ using Xunit;
 
 public class MenuTests
 {
-    /// <summary>What each `show` printed under UIRoot, in order.</summary>
-    private static string[] Shows(string output)
-    {
-        return output.Split("UIRoot\n").Skip(1).ToArray();
-    }
-
     [Fact]
     public void StartPageOpensAboutSettingsAndTheQuitBox()
     {
-        string[] shows = Shows(Game.Run("click AboutButton\nshow\nclick ColseButton\nshow\nclick AboutButton\nkey Escape\nshow\n"
+        string[] shows = Game.Shows(Game.Run("click AboutButton\nshow\nclick ColseButton\nshow\nclick AboutButton\nkey Escape\nshow\n"
             + "click SettingButton\nshow\nkey Escape\nclick QuitButton\nclick RightBtn\nshow\nclick QuitButton\nclick LeftBtn\nshow\n"));
         Assert.Contains("AboutPageView", shows[0]);
         Assert.DoesNotContain("AboutPageView", shows[1]);
@@ -37,7 +31,7 @@ public class MenuTests
             Assert.Contains("screen: 1600X900 windowed", output);
             Assert.Contains("BGM_MainMenu.mp3 loop volume 0.8]", output);
 
-            string[] shows = Shows(Game.Run("click QuitButton\nshow\nclick RightBtn\nclick BeginButton\nwait 60\nopen CGShowPageView\nkey Escape\nshow\n"
+            string[] shows = Game.Shows(Game.Run("click QuitButton\nshow\nclick RightBtn\nclick BeginButton\nwait 60\nopen CGShowPageView\nkey Escape\nshow\n"
                 + "click BackStageBtn\nwait 30\nkey Escape\nshow\nclick BackMenuBtn\nwait 150\nshow\n", data));
             Assert.Contains("MegTittle [text:  Quit]", shows[0]);
             Assert.Contains("m_MusicVolume [slider: 0.8]", shows[1]);
@@ -59,7 +53,7 @@ public class MenuTests
     [Fact]
     public void OptionArrowsStopAtTheEndsOfTheirLists()
     {
-        string[] shows = Shows(Game.Run("click SettingButton\nclick m_LanguagLeftButton\nclick m_ScreenLeftButton\nshow\n"
+        string[] shows = Game.Shows(Game.Run("click SettingButton\nclick m_LanguagLeftButton\nclick m_ScreenLeftButton\nshow\n"
             + "click m_LanguagRightButton\nclick m_LanguagRightButton\nclick m_ScreenRightButton\nclick m_ScreenRightButton\nclick m_ScreenRightButton\nshow\n"));
         Assert.Contains("m_LanguagContent [text: 中文]", shows[0]);
         Assert.Contains("m_ScreenContent [text: 1920X1080]", shows[0]);
@@ -70,7 +64,7 @@ public class MenuTests
     [Fact]
     public void KeyHintsFadeAndEscapeIsBlockedWhileAMessageBoxIsOpen()
     {
-        string[] shows = Shows(Game.Run("show\nwait 200\nshow\nkey Tab\nkey Escape\nkey Escape\nshow\nclick RightBtn\nkey Escape\nshow\n"));
+        string[] shows = Game.Shows(Game.Run("show\nwait 200\nshow\nkey Tab\nkey Escape\nkey Escape\nshow\nclick RightBtn\nkey Escape\nshow\n"));
         Assert.Contains("Notice [alpha: 1]", shows[0]);
         Assert.Contains("EscKey", shows[0]);
         Assert.Contains("Notice [alpha: 0]", shows[1]);
@@ -82,7 +76,7 @@ public class MenuTests
     [Fact]
     public void HoldButtonsFireOnlyOnceFullAndDrainOnRelease()
     {
-        string[] shows = Shows(Game.Run("click BeginButton\nwait 60\nopen CGShowPageView\nclick SwitchAniBtn\npress SwitchAniBtn\nwait 10\nshow\n"
+        string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 60\nopen CGShowPageView\nclick SwitchAniBtn\npress SwitchAniBtn\nwait 10\nshow\n"
             + "release SwitchAniBtn\nwait 6\nshow\nkey Escape\nhold Space 40\nkey Escape\nshow\nhold Space 40\nshow\n"));
         Assert.Contains("SwitchAniBtn\n            ButtonImage [fill: 0.4]", shows[0]);
         Assert.Contains("SwitchAniBtn\n            ButtonImage [fill: 0.13]", shows[1]);
@@ -95,7 +89,7 @@ public class MenuTests
     [Fact]
     public void LoadingPageShowsForASecondThenGoes()
     {
-        string[] shows = Shows(Game.Run("click BeginButton\nwait 20\nshow\nwait 30\nshow\n"));
+        string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 20\nshow\nwait 30\nshow\n"));
         Assert.Contains("LoadingPageView", shows[0]);
         Assert.DoesNotContain("StageSelectPageView", shows[0]);
         Assert.DoesNotContain("LoadingPageView", shows[1]);
@@ -105,7 +99,7 @@ public class MenuTests
     [Fact]
     public void MenuButtonsShowTheirHighlightsAndRunTheirListener()
     {
-        string[] shows = Shows(Game.Run("hover BeginButton\npress QuitButton\nshow\nclick AboutButton\nshow\n"));
+        string[] shows = Game.Shows(Game.Run("hover BeginButton\npress QuitButton\nshow\nclick AboutButton\nshow\n"));
         Assert.Contains("BeginButton\n            SelectImage\n            ClickImage [hidden]", shows[0]);
         Assert.Contains("QuitButton\n            SelectImage [hidden]\n            ClickImage\n", shows[0]);
         Assert.Contains("AboutButton\n            SelectImage [hidden]\n            ClickImage [hidden]", shows[1]);

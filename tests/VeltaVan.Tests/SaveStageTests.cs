@@ -3,12 +3,6 @@ using Xunit;
 
 public class SaveStageTests
 {
-    /// <summary>What each `show` printed, from the scene's name on.</summary>
-    private static string[] Shows(string output)
-    {
-        return output.Split("scene: ").Skip(1).ToArray();
-    }
-
     private static int Lines(string show, string line)
     {
         return show.Split('\n').Count(l => l.Trim() == line);
@@ -32,13 +26,7 @@ public class SaveStageTests
         {
             save.SaveStageInforList.Add(new SaveStage { StageID = s.stage, StageState = s.state, StageAttribute = s.attribute });
         }
-        Directory.CreateDirectory(Path.Combine(data, "SaveData"));
-        File.WriteAllText(Path.Combine(data, "SaveData", "Save" + id + ".sav"), JsonMapper.ToJson(save));
-    }
-
-    private static SaveObject ReadSlot(string data, int id)
-    {
-        return JsonMapper.ToObject<SaveObject>(File.ReadAllText(Path.Combine(data, "SaveData", "Save" + id + ".sav")));
+        Game.WriteSlot(data, id, save);
     }
 
     [Fact]
@@ -50,7 +38,7 @@ public class SaveStageTests
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "Kept\tint\t1\n");
         try
         {
-            string[] shows = Shows(Game.Run("click BeginButton\nwait 120\nshow\nclick RightDSGameButton\nwait 30\nshow\n"
+            string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 120\nshow\nclick RightDSGameButton\nwait 30\nshow\n"
                 + "click LeftDSGameButton\nwait 30\nshow\nclick StageUI/EnterButton\nwait 30\nshow\n", data));
 
             // The first run finds no SaveData folder: achievements and PlayerPrefs are wiped.
@@ -78,7 +66,7 @@ public class SaveStageTests
         try
         {
             Game.Run("open SaveInfomationPageView\nclick SaveFileUI/LoadBtn\nclick RightBottom/LoadBtn\nclick LeftBtn\nwait 120\n", data);
-            SaveObject save = ReadSlot(data, 0);
+            SaveObject save = Game.ReadSlot(data, 0);
             Assert.Equal(0, save.SaveID);
             Assert.Equal(13, save.SaveStageInforList.Count);
             Assert.Equal(4, save.SaveStageInforList[0].StageState);
@@ -89,7 +77,7 @@ public class SaveStageTests
             Assert.Equal(2, save.cGInforList.Find(c => c.talkevent == 1).CGStep);
             Assert.True(save.AllSecond >= 100);
 
-            string show = Shows(Game.Run("click BeginButton\nwait 120\nshow\n", data))[0];
+            string show = Game.Shows(Game.Run("click BeginButton\nwait 120\nshow\n", data))[0];
             // The saved attribute brings hidden stage 3 into the strip; stage 2 is open and in view.
             Assert.Equal(12, Lines(show, "StageUI"));
             Assert.Equal(1, Lines(show, "ChallengeTarget"));
@@ -111,7 +99,7 @@ public class SaveStageTests
         WriteSlot(data, 3, new int[0], (1, 4, 0), (2, 2, 0));
         try
         {
-            string[] shows = Shows(Game.Run("open SaveInfomationPageView\nshow\nclick SaveInfomationPageView/LoadBtn\nclick DeletSaveBtn\nshow\n"
+            string[] shows = Game.Shows(Game.Run("open SaveInfomationPageView\nshow\nclick SaveInfomationPageView/LoadBtn\nclick DeletSaveBtn\nshow\n"
                 + "click MiddleBtn\nclick SaveFileUI/LoadBtn\nclick DeletSaveBtn\nclick LeftBtn\nshow\n"
                 + "click SaveFileUI/LoadBtn\nclick RightBottom/LoadBtn\nclick LeftBtn\nwait 120\nshow\nclick StageUI/EnterButton\nwait 10\nshow\n", data));
 
@@ -142,7 +130,7 @@ public class SaveStageTests
     [Fact]
     public void HiddenStageChoiceClosesOrEntersTheStageOrTheHiddenOneAfterIt()
     {
-        string[] shows = Shows(Game.Run("click BeginButton\nwait 120\nopen SelectHideStagePageView 2\nclick CloseBtn\nshow\n"
+        string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 120\nopen SelectHideStagePageView 2\nclick CloseBtn\nshow\n"
             + "open SelectHideStagePageView 2\nclick CureentStageBtn\nwait 30\nshow\n"
             + "open SelectHideStagePageView 12\nclick HideStageBtn\nwait 30\nshow\n"));
 
@@ -159,7 +147,7 @@ public class SaveStageTests
         WriteSlot(data, 0, new int[0], (1, 4, 0), (2, 2, 0));
         try
         {
-            string[] shows = Shows(Game.Run("click BeginButton\nwait 120\nopen SelectResetPlayStagePageView\nshow\n"
+            string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 120\nopen SelectResetPlayStagePageView\nshow\n"
                 + "click StageContent/3/StageDSGameButton\nwait 30\nshow\n", data));
 
             string page = shows[0].Substring(shows[0].IndexOf("SelectResetPlayStagePageView"));

@@ -3,12 +3,6 @@ using Xunit;
 
 public class StoryTests
 {
-    /// <summary>What each `show` printed, from the scene's name on.</summary>
-    private static string[] Shows(string output)
-    {
-        return output.Split("scene: ").Skip(1).ToArray();
-    }
-
     /// <summary>The line of the first object with that name (after the talk page where there is one), or "".</summary>
     private static string Line(string show, string name)
     {
@@ -20,7 +14,7 @@ public class StoryTests
     {
         string output = Game.Run("talk 99\nshow\ntalk 1\nwait 5\nshow\nkey Space\nshow\nkey Space\nshow\nwait 90\nshow\n"
             + "key Space\nkey Space\nshow\nkey Space\nshow\n");
-        string[] shows = Shows(output);
+        string[] shows = Game.Shows(output);
 
         // An unknown talk event runs the callback at once and opens no page.
         Assert.StartsWith("talk 99 ended", output);
@@ -52,7 +46,7 @@ public class StoryTests
         try
         {
             string step = "press {0}\nwait 40\nrelease {0}\n";
-            string[] shows = Shows(Game.Run("click BeginButton\nwait 60\nopen CGShowPageView\nwait 10\nshow\n"
+            string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 60\nopen CGShowPageView\nwait 10\nshow\n"
                 + string.Format(step, "SwitchAniBtn") + "show\nwait 30\nshow\n"
                 + string.Format(step, "AFSwitchAniBtn") + "show\n" + string.Format(step, "AFSwitchAniBtn")
                 + "click HideBtn\nscroll 1\nshow\nclick RightBtn\nwait 90\nshow\n", data));
@@ -99,11 +93,10 @@ public class StoryTests
         save.cGInforList.Add(new CGInfor { talkevent = 12, CGStep = (int)CGState.ALLAnimaiton });
         // Only 105 is a rune (an item of type 4): slots 0 and 2 show, slot 1 and those past the list stay hidden.
         save.DebrisID.AddRange(new[] { 105, 101, 105 });
-        Directory.CreateDirectory(Path.Combine(data, "SaveData"));
-        File.WriteAllText(Path.Combine(data, "SaveData", "Save0.sav"), JsonMapper.ToJson(save));
+        Game.WriteSlot(data, 0, save);
         try
         {
-            string[] shows = Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#12\nwait 30\nshow\nclick RightBtn\nwait 90\nshow\n", data));
+            string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#12\nwait 30\nshow\nclick RightBtn\nwait 90\nshow\n", data));
 
             // The saved CG step opens every segment (and the right arrow).
             Assert.Equal("GCBtn", Line(shows[0], "GCBtn").Trim());
@@ -127,7 +120,7 @@ public class StoryTests
     [Fact]
     public void TheSettingsSlidersSetTheVolumesThatPlay()
     {
-        string[] shows = Shows(Game.Run("show\nclick SettingButton\nwait 30\nslide m_MusicVolume 0.8\nslide m_VoiceVolume 0.2\ntalk 1\nwait 5\nshow\n"));
+        string[] shows = Game.Shows(Game.Run("show\nclick SettingButton\nwait 30\nslide m_MusicVolume 0.8\nslide m_VoiceVolume 0.2\ntalk 1\nwait 5\nshow\n"));
 
         Assert.Contains("Sounds/BGM_MainMenu.mp3 loop volume 0.3]", Line(shows[0], "BGM"));
         Assert.Contains("Sounds/BGM_MainMenu.mp3 loop volume 0.8]", Line(shows[1], "BGM"));
