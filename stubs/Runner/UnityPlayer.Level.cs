@@ -23,23 +23,17 @@ public static partial class UnityPlayer
         var root = SceneObject("GameRoot");
         root.SetActive(false);
         var game = root.AddComponent<GameRoot>();
-        Transform origin = root.transform.Find("m_OriginParent");
-        root.transform.Find("m_MapParent").SetParent(origin, false);
+        // The origin and map parents are the blank children filled in for the fields of those names.
+        root.transform.Find("m_MapParent").SetParent(root.transform.Find("m_OriginParent"), false);
         SetField(game, "SceneID", row.ID);
-        SetField(game, "m_OriginParent", origin);
-        SetField(game, "m_MapParent", origin.Find("m_MapParent"));
         root.SetActive(true);
     }
 
     /// <summary>
-    /// The hint page's prefab holds its guide mask and three targets, each a button.
+    /// The hint page's prefab holds three targets, each a button (its guide mask is the child filled in for m_GuideMask).
     /// </summary>
-    private static void BuildLevelPrefab(GameObject prefab)
+    private static void BuildHintPage(GameObject prefab)
     {
-        if (prefab.name != "HintPageView")
-        {
-            return;
-        }
         var targets = new RectTransform[3];
         for (int i = 0; i < targets.Length; i++)
         {
@@ -47,9 +41,7 @@ public static partial class UnityPlayer
             targets[i].localPosition = new Vector3(-300 + 300 * i, 0, 0);
             targets[i].GetComponent<UnityEngine.UI.Button>();
         }
-        var view = prefab.GetComponent<HintPageView>();
-        SetField(view, "m_GuideMask", prefab.transform.Find("m_GuideMask").GetComponent<GuideMask>());
-        SetField(view, "m_Targets", targets);
+        SetField(prefab.GetComponent<HintPageView>(), "m_Targets", targets);
     }
 
     private static void SetField(object target, string name, object value)

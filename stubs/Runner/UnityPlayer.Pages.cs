@@ -2,7 +2,8 @@
  * Stand-in for the Unity player, its page part: the `open <PageView type> [stage ID]` command does a
  * caller's part for pages that no button opens, UIManager.AddPage of that page, with the Stage of
  * that ID where one is given. It also gives the page prefabs the children that their files hold and
- * that the pages count on: one debris icon a debris item, one replay widget a stage.
+ * that the pages count on: one debris icon a debris item, one replay widget a stage, the hint page's
+ * targets and the gallery's bar anchors.
  */
 using System;
 using System.Linq;
@@ -45,6 +46,12 @@ public static partial class UnityPlayer
                 {
                     prefab.transform.Find("StageContent/" + scene.ID).gameObject.AddComponent<ResetPlayStageWidget>();
                 }
+                break;
+            case "HintPageView":
+                BuildHintPage(prefab);
+                break;
+            case "CGShowPageView":
+                BuildCGShowPage(prefab);
                 break;
         }
     }

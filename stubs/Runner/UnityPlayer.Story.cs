@@ -54,12 +54,9 @@ public static partial class UnityPlayer
         root.SetActive(true);
     }
 
-    private static void BuildStoryPrefab(GameObject prefab)
+    private static void BuildCGShowPage(GameObject prefab)
     {
-        if (prefab.name == "CGShowPageView")
-        {
-            prefab.transform.Find("RightPoint").localPosition = new Vector3(400, 0, 0);
-            prefab.transform.Find("DownPoint").localPosition = new Vector3(0, -300, 0);
-        }
+        prefab.transform.Find("RightPoint").localPosition = new Vector3(400, 0, 0);
+        prefab.transform.Find("DownPoint").localPosition = new Vector3(0, -300, 0);
     }
 }

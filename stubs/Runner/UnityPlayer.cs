@@ -46,9 +46,7 @@ public static partial class UnityPlayer
         Directory.CreateDirectory(Application.persistentDataPath);
         SceneManager.BuildScene = BuildScene;
         Resources.BuildPrefab = BuildPrefab;
-        Resources.BuildPrefab += BuildStoryPrefab;
         Spine.Unity.SkeletonDataAsset.BuildData = BuildSkeleton;
-        Resources.BuildPrefab += BuildLevelPrefab;
         SceneManager.LoadScene(StartScene);
         Frames(120);
     }
@@ -313,9 +311,9 @@ public static partial class UnityPlayer
         {
             BuildSpecialGame();
         }
-        else if (LevelRow(name) != null)
+        else if (LevelRow(name) is SGScene row)
         {
-            BuildLevel(LevelRow(name));
+            BuildLevel(row);
         }
     }
 
