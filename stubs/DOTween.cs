@@ -68,17 +68,15 @@ namespace DG.Tweening
         private readonly Func<float[]> getter;
         private readonly Action<float[]> setter;
         private readonly float[] end;
-        private readonly bool snapping;
         private float[] start;
 
-        internal Tweener(object target, Func<float[]> getter, Action<float[]> setter, float[] end, float duration, bool snapping)
+        internal Tweener(object target, Func<float[]> getter, Action<float[]> setter, float[] end, float duration)
         {
             this.target = target;
             this.getter = getter;
             this.setter = setter;
             this.end = end;
             this.duration = duration;
-            this.snapping = snapping;
         }
 
         internal override void Startup()
@@ -90,11 +88,7 @@ namespace DG.Tweening
         {
             float[] value = new float[end.Length];
             for (int i = 0; i < end.Length; i++)
-            {
                 value[i] = t >= 1f ? end[i] : start[i] + (end[i] - start[i]) * t;
-                if (snapping)
-                    value[i] = (float)Math.Round(value[i]);
-            }
             setter(value);
         }
     }
@@ -107,7 +101,7 @@ namespace DG.Tweening
         internal static T Add<T>(T tween) where T : Tween
         {
             active.Add(tween);
-            // Removing first keeps one subscription, also after the engine's state was reset.
+            // Removing first keeps one subscription.
             EngineLoop.Frame -= Tick;
             EngineLoop.Frame += Tick;
             return tween;
@@ -188,15 +182,15 @@ namespace DG.Tweening
             return TweenManager.Add(new Tweener(target,
                 () => { Vector3 v = target.position; return new[] { v.x, v.y, v.z }; },
                 v => target.position = new Vector3(v[0], v[1], v[2]),
-                new[] { endValue.x, endValue.y, endValue.z }, duration, snapping));
+                new[] { endValue.x, endValue.y, endValue.z }, duration));
         }
 
-        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
+        public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
             return TweenManager.Add(new Tweener(target,
                 () => { Vector2 v = target.anchoredPosition; return new[] { v.x, v.y }; },
                 v => target.anchoredPosition = new Vector2(v[0], v[1]),
-                new[] { endValue.x, endValue.y }, duration, snapping));
+                new[] { endValue.x, endValue.y }, duration));
         }
 
         public static Tweener DOColor(this Graphic target, Color endValue, float duration)
@@ -204,7 +198,7 @@ namespace DG.Tweening
             return TweenManager.Add(new Tweener(target,
                 () => { Color c = target.color; return new[] { c.r, c.g, c.b, c.a }; },
                 v => target.color = new Color(v[0], v[1], v[2], v[3]),
-                new[] { endValue.r, endValue.g, endValue.b, endValue.a }, duration, false));
+                new[] { endValue.r, endValue.g, endValue.b, endValue.a }, duration));
         }
 
         public static Tweener DOFade(this CanvasGroup target, float endValue, float duration)
@@ -212,7 +206,7 @@ namespace DG.Tweening
             return TweenManager.Add(new Tweener(target,
                 () => new[] { target.alpha },
                 v => target.alpha = v[0],
-                new[] { endValue }, duration, false));
+                new[] { endValue }, duration));
         }
 
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
@@ -220,7 +214,7 @@ namespace DG.Tweening
             return TweenManager.Add(new Tweener(target,
                 () => new[] { target.color.a },
                 v => { Color c = target.color; target.color = new Color(c.r, c.g, c.b, v[0]); },
-                new[] { endValue }, duration, false));
+                new[] { endValue }, duration));
         }
 
         /// <summary>Kills the tweens started on this target; returns how many.</summary>

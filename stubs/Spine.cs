@@ -57,10 +57,6 @@ namespace Spine
 
         public event AnimationState.TrackEntryDelegate Complete;
 
-        public Animation Animation { get { return animation; } }
-
-        public bool Loop { get { return loop; } }
-
         internal void OnComplete()
         {
             if (Complete != null)

@@ -113,6 +113,12 @@ public static partial class UnityPlayer
             Console.WriteLine("no object: " + arg);
             return true;
         }
+        // The engine's raycaster passes over a Graphic whose raycastTarget is off.
+        if (target.GetComponent<Graphic>() is Graphic graphic && !graphic.raycastTarget)
+        {
+            Console.WriteLine("not a raycast target: " + arg);
+            return true;
+        }
         var data = new PointerEventData(null);
         switch (parts[0])
         {

@@ -26,21 +26,14 @@ namespace UnityEngine
         public float length { get; internal set; } = 1f;
     }
 
+    /// <summary>Nothing is drawn, so the shader values set are not kept.</summary>
     public class Material : Object
     {
-        private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-
         public Material() { }
 
-        public Material(Material source)
-        {
-            name = source.name;
-            m_Floats = new Dictionary<string, float>(source.m_Floats);
-        }
+        public Material(Material source) { name = source.name; }
 
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-
-        public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
+        public void SetFloat(string name, float value) { }
     }
 
     public class RuntimeAnimatorController : Object
@@ -109,8 +102,6 @@ namespace UnityEngine
         {
             return new AsyncOperation { isDone = true, progress = 1f };
         }
-
-        internal static void Reset() { s_Loaded.Clear(); }
     }
 
     /// <summary>A bundle whatever the file; each asset in it is a blank placeholder.</summary>
@@ -149,13 +140,6 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync(string name)
         {
             var request = new AssetBundleRequest(LoadAsset(name));
-            EngineLoop.s_Operations.Add(request);
-            return request;
-        }
-
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
-        {
-            var request = new AssetBundleRequest(LoadAsset<T>(name));
             EngineLoop.s_Operations.Add(request);
             return request;
         }

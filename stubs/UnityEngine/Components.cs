@@ -37,40 +37,18 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string m_Name;
-
-        public float normalizedTime { get; internal set; }
-
-        public bool IsName(string name) { return m_Name == name; }
     }
 
-    /// <summary>
-    /// Keeps its controller, parameters (a trigger reads back through GetBool), the state last
-    /// played and its speed. No state machine runs.
-    /// </summary>
+    /// <summary>Keeps its controller. No state machine runs, so triggers and played states change nothing.</summary>
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-        private AnimatorStateInfo m_State;
-
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public float speed { get; set; } = 1f;
 
-        public void SetTrigger(string name) { m_Bools[name] = true; }
-        public void ResetTrigger(string name) { m_Bools[name] = false; }
-        public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
+        public void SetTrigger(string name) { }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
-        {
-            m_State = new AnimatorStateInfo { m_Name = stateName, normalizedTime = normalizedTime };
-        }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { }
 
-        public void Update(float deltaTime)
-        {
-            m_State.normalizedTime += deltaTime * speed;
-        }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return m_State; }
+        public void Update(float deltaTime) { }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -115,14 +93,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays nothing aloud: a played clip counts as playing for its length (for ever when looped),
-    /// and a one-shot for its own length, while the source is active and enabled.
+    /// Plays nothing aloud: a played clip counts as playing for its length (for ever when looped)
+    /// while the source is active and enabled.
     /// </summary>
     public class AudioSource : Behaviour
     {
         [NonSerialized] private bool m_Playing;
         [NonSerialized] private double m_Started;
-        [NonSerialized] private double m_OneShotsUntil;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
@@ -132,10 +109,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!isActiveAndEnabled)
-                    return false;
-                bool main = m_Playing && clip != null && (loop || Time.s_Time - m_Started < clip.length);
-                return main || Time.s_Time < m_OneShotsUntil;
+                return isActiveAndEnabled && m_Playing && clip != null && (loop || Time.s_Time - m_Started < clip.length);
             }
         }
 
@@ -148,13 +122,6 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-            m_OneShotsUntil = 0;
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
-        {
-            if (clip != null)
-                m_OneShotsUntil = Math.Max(m_OneShotsUntil, Time.s_Time + clip.length);
         }
     }
 

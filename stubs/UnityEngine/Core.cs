@@ -23,8 +23,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-
         internal Object CopyAsset() { return (Object)MemberwiseClone(); }
 
         internal static bool IsDead(Object o) { return ReferenceEquals(o, null) || o.m_Destroyed; }
@@ -60,11 +58,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return Cloner.Clone(original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return Cloner.Clone(original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return Cloner.Clone(original, parent, worldPositionStays); }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-        {
-            return Cloner.Clone(original, parent, false, t => { t.position = position; t.rotation = rotation; });
-        }
     }
 
     /// <summary>Base of the data assets (and the stand-ins of library assets).</summary>
@@ -79,8 +72,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_IsAsset;
         [NonSerialized] internal bool m_DontDestroyOnLoad;
         private readonly Transform m_Transform;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false, true) { }
 
@@ -135,11 +126,8 @@ namespace UnityEngine
         {
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-                {
-                    if (needed != null && GetComponent(needed, false) == null)
-                        AddComponent(needed);
-                }
+                if (GetComponent(require.m_Type0, false) == null)
+                    AddComponent(require.m_Type0);
             }
             Component component = EngineLoop.Create(type);
             component.m_GameObject = this;
@@ -209,13 +197,6 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children)
                 Collect(child.gameObject, includeInactive, found);
         }
-
-        /// <summary>Calls the method of that name on every MonoBehaviour of this object.</summary>
-        public void SendMessage(string methodName)
-        {
-            foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour>())
-                EngineLoop.Send(behaviour, methodName);
-        }
     }
 
     public class Component : Object
@@ -231,24 +212,16 @@ namespace UnityEngine
             set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
         public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
     }
 
     public enum Space
     {
-        World = 0,
         Self = 1
     }
 
@@ -283,12 +256,6 @@ namespace UnityEngine
             set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         /// <summary>The product of the scales up the chain (rotation is not taken into account).</summary>
         public Vector3 lossyScale
         {
@@ -317,10 +284,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
         {
-            if (relativeTo == Space.Self)
-                m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
-            else
-                rotation = Quaternion.Euler(eulers) * rotation;
+            m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
         }
 
         public Transform parent
@@ -406,11 +370,6 @@ namespace UnityEngine
             return current;
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : EngineLoop.s_Roots.IndexOf(gameObject);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_Parent == null)
@@ -419,8 +378,6 @@ namespace UnityEngine
             index = Math.Max(0, Math.Min(index, m_Parent.m_Children.Count));
             m_Parent.m_Children.Insert(index, this);
         }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
@@ -498,17 +455,6 @@ namespace UnityEngine
             if (routine != null)
                 routine.m_Stopped = true;
         }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineLoop.s_Coroutines)
-            {
-                if (c.m_Owner == this && c.m_Routine == routine)
-                    c.m_Stopped = true;
-            }
-        }
-
-        public void StopAllCoroutines() { EngineLoop.StopRoutines(this); }
     }
 
     public class YieldInstruction
@@ -615,26 +561,6 @@ namespace UnityEngine
                 }
             }
             Input.EndFrame();
-        }
-
-        /// <summary>Destroys every object and clears the engine's state (for tests).</summary>
-        public static void Reset()
-        {
-            foreach (GameObject root in s_Roots.ToList())
-                DestroyNow(root);
-            s_Roots.Clear();
-            s_Components.Clear();
-            s_Coroutines.Clear();
-            s_Operations.Clear();
-            s_Destroys.Clear();
-            Time.Reset();
-            Input.Reset();
-            PlayerPrefs.Reset();
-            Resources.Reset();
-            Screen.Reset();
-            Cursor.Reset();
-            Debug.Lines.Clear();
-            SceneManagement.SceneManager.Reset();
         }
 
         private static List<MonoBehaviour> Behaviours() { return s_Components.OfType<MonoBehaviour>().ToList(); }
@@ -887,7 +813,7 @@ namespace UnityEngine
     /// <summary>Instantiate: copies an object's tree and its components.</summary>
     internal static class Cloner
     {
-        internal static T Clone<T>(T original, Transform parent, bool worldPositionStays, Action<Transform> place = null) where T : Object
+        internal static T Clone<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             if (Object.IsDead(original))
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -913,7 +839,6 @@ namespace UnityEngine
             {
                 EngineLoop.s_Roots.Add(clone);
             }
-            place?.Invoke(clone.transform);
             foreach (var pair in pairs)
                 EngineLoop.s_Components.Add(pair.Value);
             if (clone.activeInHierarchy)
@@ -1014,11 +939,7 @@ namespace UnityEngine
     public sealed class RequireComponent : Attribute
     {
         internal readonly Type m_Type0;
-        internal readonly Type m_Type1;
-        internal readonly Type m_Type2;
 
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
     }
 }

@@ -26,39 +26,22 @@ namespace UnityEngine
             frameCount++;
         }
 
-        internal static void Reset()
-        {
-            s_Time = 0;
-            frameCount = 0;
-            deltaTime = EngineLoop.FrameTime;
-        }
     }
 
+    /// <summary>The keys the game reads, and the mouse buttons it reads (Mouse0 + button).</summary>
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
         Tab = 9,
-        Return = 13,
         Escape = 27,
         Space = 32,
-        Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52,
-        Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
-        A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107,
-        L = 108, M = 109, N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117,
-        V = 118, W = 119, X = 120, Y = 121, Z = 122,
-        Delete = 127,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287,
-        F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329
+        K = 107,
+        Mouse0 = 323, Mouse1 = 324
     }
 
     /// <summary>
-    /// Keys and axes as the runner or a test sets them. Press makes a key down for the next frame
-    /// (GetKeyDown and GetKey true during it, GetKeyUp the frame after); Hold keeps it held; SetAxis
-    /// sets an axis for one frame. Mouse buttons are the keys Mouse0..Mouse6.
+    /// Keys and axes as the runner sets them. Press makes a key down for the next frame (GetKeyDown
+    /// true during it, GetKeyUp the frame after); Hold keeps it held; SetAxis sets an axis for one
+    /// frame. Mouse buttons are the keys Mouse0 and Mouse1.
     /// </summary>
     public static class Input
     {
@@ -70,11 +53,8 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_Down.Contains(key) || s_Held.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         public static float GetAxis(string axisName)
         {
@@ -106,15 +86,6 @@ namespace UnityEngine
             }
             s_Down.Clear();
             s_Axes.Clear();
-        }
-
-        internal static void Reset()
-        {
-            s_Down.Clear();
-            s_Held.Clear();
-            s_Up.Clear();
-            s_Axes.Clear();
-            mousePosition = Vector3.zero;
         }
     }
 
@@ -169,40 +140,16 @@ namespace UnityEngine
             Screen.height = height;
             fullScreen = fullscreen;
         }
-
-        internal static void Reset()
-        {
-            width = 1920;
-            height = 1080;
-            fullScreen = true;
-        }
     }
 
     public enum CursorMode
     {
-        Auto = 0,
-        ForceSoftware = 1
     }
 
+    /// <summary>Nothing is drawn, so the cursor set is not kept.</summary>
     public static class Cursor
     {
-        /// <summary>Stand-in only: the texture last set (null for the system cursor).</summary>
-        public static Texture2D texture { get; private set; }
-
-        /// <summary>Stand-in only: the hotspot last set.</summary>
-        public static Vector2 hotspot { get; private set; }
-
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-        {
-            Cursor.texture = texture;
-            Cursor.hotspot = hotspot;
-        }
-
-        internal static void Reset()
-        {
-            texture = null;
-            hotspot = Vector2.zero;
-        }
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
 
     /// <summary>
@@ -274,20 +221,14 @@ namespace UnityEngine
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(FilePath, lines);
         }
-
-        internal static void Reset() { s_Values = null; }
     }
 
     /// <summary>
-    /// Each message is kept in Lines (warnings and errors with a "Warning: "/"Error: " prefix) and
-    /// printed to standard error only when the environment variable UNITY_LOG is set. Exceptions
-    /// are always printed.
+    /// Each message (warnings and errors with a "Warning: "/"Error: " prefix) is printed to standard
+    /// error only when the environment variable UNITY_LOG is set. Exceptions are always printed.
     /// </summary>
     public static class Debug
     {
-        /// <summary>Stand-in only: every message logged so far.</summary>
-        public static readonly List<string> Lines = new List<string>();
-
         public static void Log(object message) { Write(Convert.ToString(message, CultureInfo.InvariantCulture), false); }
         public static void LogWarning(object message) { Write("Warning: " + message, false); }
         public static void LogError(object message) { Write("Error: " + message, false); }
@@ -295,7 +236,6 @@ namespace UnityEngine
 
         private static void Write(string line, bool always)
         {
-            Lines.Add(line);
             if (always || Environment.GetEnvironmentVariable("UNITY_LOG") != null)
                 Console.Error.WriteLine(line);
         }

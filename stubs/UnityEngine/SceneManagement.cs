@@ -57,12 +57,6 @@ namespace UnityEngine.SceneManagement
             BuildScene?.Invoke(path);
         }
 
-        internal static void Reset()
-        {
-            s_Known.Clear();
-            s_Active = default(Scene);
-        }
-
         /// <summary>An async load goes to 0.9 over a few frames and waits there for allowSceneActivation.</summary>
         private sealed class SceneLoad : AsyncOperation
         {

@@ -50,7 +50,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
         protected bool useLegacyMeshGeneration { get; set; }
@@ -99,8 +98,6 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
     {
         public bool interactable { get; set; } = true;
-
-        public virtual void Select() { OnSelect(new BaseEventData(null)); }
 
         public virtual void OnSelect(BaseEventData eventData) { }
         public virtual void OnPointerDown(PointerEventData eventData) { }

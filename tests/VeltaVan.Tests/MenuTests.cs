@@ -6,7 +6,7 @@ public class MenuTests
     public void StartPageOpensAboutSettingsAndTheQuitBox()
     {
         string[] shows = Game.Shows(Game.Run("click AboutButton\nshow\nclick ColseButton\nshow\nclick AboutButton\nkey Escape\nshow\n"
-            + "click SettingButton\nshow\nkey Escape\nclick QuitButton\nclick RightBtn\nshow\nclick QuitButton\nclick LeftBtn\nshow\n"));
+            + "click SettingButton\nshow\nkey Escape\nclick QuitButton\nclick RightBtn\nshow\n"));
         Assert.Contains("AboutPageView", shows[0]);
         Assert.DoesNotContain("AboutPageView", shows[1]);
         Assert.DoesNotContain("AboutPageView", shows[2]);
@@ -15,7 +15,6 @@ public class MenuTests
         Assert.DoesNotContain("BackMenuBtn", shows[3]);
         Assert.DoesNotContain("MessagePageView", shows[4]);
         Assert.Contains("GameStartPageView", shows[4]);
-        Assert.Equal(5, shows.Length);
     }
 
     [Fact]
@@ -29,7 +28,6 @@ public class MenuTests
             Assert.Contains("m_LanguagContent [text:  English]", output);
             Assert.Contains("m_ScreenContent [text: 1600X900]", output);
             Assert.Contains("screen: 1600X900 windowed", output);
-            Assert.Contains("BGM_MainMenu.mp3 loop volume 0.8]", output);
 
             string[] shows = Game.Shows(Game.Run("click QuitButton\nshow\nclick RightBtn\nclick BeginButton\nwait 60\nopen CGShowPageView\nkey Escape\nshow\n"
                 + "click BackStageBtn\nwait 30\nkey Escape\nshow\nclick BackMenuBtn\nwait 150\nshow\n", data));

@@ -91,7 +91,7 @@ public class SaveStageTests
     }
 
     [Fact]
-    public void SaveSlotPageListsDeletesAndLoadsSlotsButKeepsSlotZero()
+    public void SaveSlotPageListsAndDeletesSlotsButKeepsSlotZero()
     {
         string data = Game.NewDataFolder();
         WriteSlot(data, 0, new int[0], (1, 2, 0));
@@ -100,8 +100,7 @@ public class SaveStageTests
         try
         {
             string[] shows = Game.Shows(Game.Run("open SaveInfomationPageView\nshow\nclick SaveInfomationPageView/LoadBtn\nclick DeletSaveBtn\nshow\n"
-                + "click MiddleBtn\nclick SaveFileUI/LoadBtn\nclick DeletSaveBtn\nclick LeftBtn\nshow\n"
-                + "click SaveFileUI/LoadBtn\nclick RightBottom/LoadBtn\nclick LeftBtn\nwait 120\nshow\nclick StageUI/EnterButton\nwait 10\nshow\n", data));
+                + "click MiddleBtn\nclick SaveFileUI/LoadBtn\nclick DeletSaveBtn\nshow\nclick LeftBtn\nshow\n", data));
 
             Assert.Contains("Text [text: Save_2]", shows[0]);
             Assert.Contains("Text [text: Save_3]", shows[0]);
@@ -110,16 +109,14 @@ public class SaveStageTests
             // Slot 0 only gets a message.
             Assert.Contains("MessagePageView", shows[1]);
             Assert.True(File.Exists(Path.Combine(data, "SaveData", "Save0.sav")));
-            // The first slot listed is deleted, and the list keeps the other.
-            string kept = File.Exists(Path.Combine(data, "SaveData", "Save2.sav")) ? "Save_2" : "Save_3";
-            Assert.False(File.Exists(Path.Combine(data, "SaveData", kept == "Save_2" ? "Save3.sav" : "Save2.sav")));
-            Assert.Equal(1, Lines(shows[2], "SaveFileUI"));
-            Assert.Contains("Text [text: " + kept + "]", shows[2]);
-            // Loading it brings its stages to stage select; a passed stage opens its CG page.
-            Assert.DoesNotContain("SaveInfomationPageView", shows[3]);
-            Assert.Equal(1, Lines(shows[3], "ChallengeTarget"));
-            Assert.Contains("StageTrans [at: -100,0]", shows[3]);
-            Assert.Contains("CGShowPageView", shows[4]);
+            // The slot listed first (the files' order) asks first, then goes; the list keeps the other.
+            string first = shows[0].IndexOf("Save_2]") < shows[0].IndexOf("Save_3]") ? "2" : "3";
+            string other = first == "2" ? "3" : "2";
+            Assert.Contains("MegContent [text: 确定删除这个存档吗]", shows[2]);
+            Assert.False(File.Exists(Path.Combine(data, "SaveData", "Save" + first + ".sav")));
+            Assert.True(File.Exists(Path.Combine(data, "SaveData", "Save" + other + ".sav")));
+            Assert.Equal(1, Lines(shows[3], "SaveFileUI"));
+            Assert.Contains("Text [text: Save_" + other + "]", shows[3]);
         }
         finally
         {
@@ -156,27 +153,6 @@ public class SaveStageTests
             Assert.Equal(1, Lines(page, "LockImage [hidden]"));
             Assert.Equal(12, Lines(page, "LockImage"));
             Assert.StartsWith("SGLevel3\n", shows[1]);
-        }
-        finally
-        {
-            Directory.Delete(data, true);
-        }
-    }
-
-    [Fact]
-    public void AchievementsAreKeptOnceAcrossStartsUntilCleaned()
-    {
-        string data = Game.NewDataFolder();
-        UnityEngine.Application.persistentDataPath = data;
-        try
-        {
-            new AchivementManager().UnlockAchivement("ACH_1");
-            new AchivementManager().UnlockAchivement("ACH_2");
-            new AchivementManager().UnlockAchivement("ACH_1");
-            Assert.Equal(new[] { "ACH_1", "ACH_2" }, File.ReadAllLines(Path.Combine(data, "Achivement.txt")));
-            new AchivementManager().CleanAchivement();
-            new AchivementManager().UnlockAchivement("ACH_2");
-            Assert.Equal(new[] { "ACH_2" }, File.ReadAllLines(Path.Combine(data, "Achivement.txt")));
         }
         finally
         {

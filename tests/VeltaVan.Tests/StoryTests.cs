@@ -118,6 +118,30 @@ public class StoryTests
     }
 
     [Fact]
+    public void TheLastStagesGalleryHasNoWayOnToTheRight()
+    {
+        string data = Game.NewDataFolder();
+        var save = new SaveObject();
+        for (int id = 1; id <= 13; id++)
+        {
+            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = 4 });
+        }
+        save.cGInforList.Add(new CGInfor { talkevent = 13, CGStep = (int)CGState.ALLAnimaiton });
+        Game.WriteSlot(data, 0, save);
+        try
+        {
+            string show = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#13\nwait 30\nclick RightBtn\nwait 30\nshow\n", data))[0];
+
+            Assert.Contains("CGShowPageView", show);
+            Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
+        }
+        finally
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
     public void TheSettingsSlidersSetTheVolumesThatPlay()
     {
         string[] shows = Game.Shows(Game.Run("show\nclick SettingButton\nwait 30\nslide m_MusicVolume 0.8\nslide m_VoiceVolume 0.2\ntalk 1\nwait 5\nshow\n"));
