@@ -9,6 +9,24 @@ public class StoryTests
         return show.Substring(Math.Max(0, show.IndexOf("TalkPageView(Clone)"))).Split('\n').FirstOrDefault(l => l.Trim() == name || l.TrimStart().StartsWith(name + " [")) ?? "";
     }
 
+    /// <summary>
+    /// A new data folder whose slot 0 has passed the stages up to that one (the rest open, state 2),
+    /// with every CG step of that stage's talk event open and the given debris.
+    /// </summary>
+    private static string PassedUpTo(int stage, params int[] debris)
+    {
+        string data = Game.NewDataFolder();
+        var save = new SaveObject();
+        for (int id = 1; id <= 13; id++)
+        {
+            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = id <= stage ? 4 : 2 });
+        }
+        save.cGInforList.Add(new CGInfor { talkevent = stage, CGStep = (int)CGState.ALLAnimaiton });
+        save.DebrisID.AddRange(debris);
+        Game.WriteSlot(data, 0, save);
+        return data;
+    }
+
     [Fact]
     public void TalkPlaysATwoSpeakerDialogueLineByLine()
     {
@@ -84,16 +102,8 @@ public class StoryTests
     [Fact]
     public void StageTwelvesGalleryLeadsToTheRuneSceneWithTheSavedRunes()
     {
-        string data = Game.NewDataFolder();
-        var save = new SaveObject();
-        for (int id = 1; id <= 13; id++)
-        {
-            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = id <= 12 ? 4 : 2 });
-        }
-        save.cGInforList.Add(new CGInfor { talkevent = 12, CGStep = (int)CGState.ALLAnimaiton });
         // Only 105 is a rune (an item of type 4): slots 0 and 2 show, slot 1 and those past the list stay hidden.
-        save.DebrisID.AddRange(new[] { 105, 101, 105 });
-        Game.WriteSlot(data, 0, save);
+        string data = PassedUpTo(12, 105, 101, 105);
         try
         {
             string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#12\nwait 30\nshow\nclick RightBtn\nwait 90\nshow\n", data));
@@ -120,14 +130,7 @@ public class StoryTests
     [Fact]
     public void TheLastStagesGalleryHasNoWayOnToTheRight()
     {
-        string data = Game.NewDataFolder();
-        var save = new SaveObject();
-        for (int id = 1; id <= 13; id++)
-        {
-            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = 4 });
-        }
-        save.cGInforList.Add(new CGInfor { talkevent = 13, CGStep = (int)CGState.ALLAnimaiton });
-        Game.WriteSlot(data, 0, save);
+        string data = PassedUpTo(13);
         try
         {
             string show = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#13\nwait 30\nclick RightBtn\nwait 30\nshow\n", data))[0];
