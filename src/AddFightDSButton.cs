@@ -114,7 +114,11 @@ public class AddFightDSButton : DSBaseButton
             }
             else if (ButtonImage.fillAmount >= 1.0f)
             {
-                ExcuteEvent(2); Singletone<AudioManager>.Instance.PlaySound("chongnengwancheng2");
+                if (ChangeCount != 2)
+                {
+                    Singletone<AudioManager>.Instance.PlaySound("chongnengwancheng2");
+                }
+                ExcuteEvent(2);
             }else{
                 ExcuteEvent(0);
                 this.Speed = 1.5f;

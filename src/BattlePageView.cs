@@ -483,9 +483,8 @@ public class BattlePageView : PageViewBase
     public void LeaveItem()
     {
         Log.Info("LeaveItem");
-        // Passes m_InfoInitPos through SetEntityInfoPos, which adds the offset and projects it as
-        // a world point. UILeaveItem sets the same value directly.
-        SetEntityInfoPos(m_InfoInitPos);
+        // m_InfoInitPos is already a screen position, so it is set directly, as UILeaveItem does.
+        SetInfoPos(m_InfoInitPos);
     }
     public void UILeaveItem()
     {

@@ -41,6 +41,7 @@ public class DSBaseButton : Button
 
     protected override void OnEnable()
     {
+        base.OnEnable();
         ButtonImage.enabled = true;
         if (ButtonLabel != null)
         {
@@ -49,6 +50,7 @@ public class DSBaseButton : Button
     }
     protected override void OnDisable()
     {
+        base.OnDisable();
         ButtonImage.enabled = false;
         if (ButtonLabel != null)
         {
@@ -130,13 +132,16 @@ public class DSGameButton : DSBaseButton
     }
 
     /// <summary>
-    /// The base call raises Button.onClick. The custom event runs after it, and then the click
-    /// highlight is cleared.
+    /// The base call raises Button.onClick. The custom event runs after it while the button is
+    /// interactable, and then the click highlight is cleared.
     /// </summary>
     public override void OnPointerClick(PointerEventData eventData)
     {
         base.OnPointerClick(eventData);
-        dSonClick.Invoke();
+        if (interactable)
+        {
+            dSonClick.Invoke();
+        }
         if (ClickImage != null)
         {
             ClickImage.enabled = false;

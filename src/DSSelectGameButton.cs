@@ -28,6 +28,10 @@ public class DSSelectGameButton : DSGameButton
 
     public override void OnPointerClick(PointerEventData eventData)
     {
+        if (!interactable)
+        {
+            return;
+        }
         if (ClickImage != null)
         {
             ClickImage.enabled = true;

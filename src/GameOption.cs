@@ -90,7 +90,7 @@ public class GameOption
         // Scans from the end of Screen.resolutions and keeps only 2560x1440, 1920x1080, 1600x900
         // and 1280x720. Each size is added once by name, even when several refresh rates repeat
         // it.
-        for (int i = resolutions.Length - 1; i > 0; i--)
+        for (int i = resolutions.Length - 1; i >= 0; i--)
         {
             if ((resolutions[i].width == 2560 && resolutions[i].height == 1440) ||
                 (resolutions[i].width == 1920 && resolutions[i].height == 1080) ||

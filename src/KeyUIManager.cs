@@ -243,8 +243,8 @@ public class KeyUIManager : Singletone<KeyUIManager>
     /// <summary>
     /// For a non-empty list with hints wanted, the bar is shown and only the icons for keys in the
     /// list are activated, so a list with just Escap shows EscKey and hides TabKey. With hints not
-    /// wanted, the bar is hidden at once and its tweens are stopped. An empty list only sets alpha
-    /// to zero and leaves IsBand as it was.
+    /// wanted, the bar is hidden at once and its tweens are stopped. An empty list stops the tweens
+    /// and sets alpha to zero, and leaves IsBand as it was.
     /// </summary>
     public void SetKeyBand(List<KeyUIEvent> keyUIEventList, bool IsHaveBottomKeyNotice)
     {
@@ -275,6 +275,7 @@ public class KeyUIManager : Singletone<KeyUIManager>
         }
         else
         {
+            NoticeCanvasGroup.DOKill();
             NoticeCanvasGroup.alpha = 0;
         }
     }
@@ -287,12 +288,12 @@ public class KeyUIManager : Singletone<KeyUIManager>
     private bool IsBand;
     CanvasGroup NoticeCanvasGroup;
     /// <summary>
-    /// A positive mouse axis value shows the bar again, but only after a full fade and only for
+    /// Any mouse axis movement shows the bar again, but only after a full fade and only for
     /// pages that want hints, so movement during a fade does not restart it.
     /// </summary>
     void MoveShow()
     {
-        if (Input.GetAxis("Mouse X") > 0 || Input.GetAxis("Mouse Y") > 0)
+        if (Input.GetAxis("Mouse X") != 0 || Input.GetAxis("Mouse Y") != 0)
         {
             if (IsFade && IsBand)
             {

@@ -61,7 +61,7 @@ public class LocalizationManager
             // English keeps everything after the key, with tabs turned to spaces; Chinese keeps
             // only the first token. For "5\tHello world", English stores " Hello world", leading
             // space included.
-            string remove = strs[i].Replace(key.ToString(), "");
+            string remove = strs[i].Remove(strs[i].IndexOf(content[0]), content[0].Length);
             remove = remove.Replace("\t", " ");
 
             if (content.Length > 1)

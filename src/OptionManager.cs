@@ -30,6 +30,10 @@ public class OptionManager : Singletone<OptionManager>
 
     public string GetResolution()
     {
+        if (CurrentOption.ResulutionCount >= CurrentOption.ResolutionList.Count)
+        {
+            CurrentOption.ResulutionCount = 0;
+        }
         return CurrentOption.ResolutionList[CurrentOption.ResulutionCount].Name;
     }
 

@@ -67,7 +67,7 @@ public class PageControlBase
         //關閉頁面
         this.PageViewBase.ClosePage();
         //漸關
-        Singletone<UIManager>.Instance.EffectImage.DOColor(new Color(0, 0, 0,255), 0.1f).OnComplete(delegate
+        Singletone<UIManager>.Instance.EffectImage.DOColor(new Color(0, 0, 0, 1), 0.1f).OnComplete(delegate
         {
             // The view is deactivated only when the 0.1 s tween completes, and CloseAction runs
             // after that.

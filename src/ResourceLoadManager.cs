@@ -18,8 +18,8 @@ using UnityEngine.UI;
 
 public class ResourceLoadManager : Singletone<ResourceLoadManager>
 {
-    //进度条的等份值
-    public float equalValue = 0.166f;
+    //进度条的等份值: one slice for each of the seven bundles Init queues
+    public float equalValue = 1f / 7;
 
     private float Progress;
 
@@ -92,8 +92,9 @@ public class ResourceLoadManager : Singletone<ResourceLoadManager>
             while (!Bundle_Request.isDone)
             {
                 // The assignment expression yields the float, so the coroutine waits one frame per
-                // poll while updating the bar. Example: Voices (i = 1) starts at 0.166; at request
-                // progress 0.5 the value is 0.166 + 0.5 × 0.166 = 0.249, shown as "24%".
+                // poll while updating the bar. Example: with seven bundles each slice is 1/7, so
+                // Voices (i = 1) starts at 0.143; at request progress 0.5 the value is 0.214, shown
+                // as "21%".
                 yield return ShowProgeress = BundleResList[i].ProgressCombine(Bundle_Request.progress);
             }
             // The next bundle's start offset is set only once the current one is done; the last

@@ -197,7 +197,7 @@ public class SaveInfomationPageView : PageViewBase
             //显示游戏时长
             GameTimeValue.LabelText = tarSaveObject.GameTime.ToString();
             //显示游戏时间
-            SaveTimeDayValue.LabelText = tarSaveObject.SaveDate.Date.ToString();
+            SaveTimeDayValue.LabelText = tarSaveObject.SaveDate.ToShortDateString();
             // Parts are not zero-padded, so a save at 9:05:03 shows as "9:5:3".
             SaveTimeSecondValue.LabelText = string.Format("{0}:{1}:{2}", tarSaveObject.SaveDate.Hour, tarSaveObject.SaveDate.Minute, tarSaveObject.SaveDate.Second);
             //通关信息

@@ -64,7 +64,7 @@ public class SaveLoad : Singletone<SaveLoad>
 
         for (int i = 0; i < files.Length; i++)
         {
-            string file = dataPath + "/" + files[i].Name;
+            string file = files[i].FullName;
             if (Path.GetExtension(file) == ".sav")
             {
                 LoadTxtFile(file);

@@ -150,12 +150,16 @@ public class SettingPageView : PageViewBase
     }
 
     /// <summary>
-    /// The listeners are attached before the saved values are assigned. A value that differs from
+    /// Each slider's listeners are cleared first, so one stays however often the page opens. The
+    /// listeners are attached before the saved values are assigned. A value that differs from
     /// the slider's current one therefore fires FixMusic, FixSpeak or FixSound, which stores it
     /// back and calls SetVolume.
     /// </summary>
     private void InitSound()
     {
+        m_MusicVolume.onValueChanged.RemoveAllListeners();
+        m_VoiceVolume.onValueChanged.RemoveAllListeners();
+        m_SonudVolume.onValueChanged.RemoveAllListeners();
         m_MusicVolume.onValueChanged.AddListener(point =>
         {
             FixMusic(point);

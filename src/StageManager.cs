@@ -217,7 +217,7 @@ public class StageManager : Singletone<StageManager>
     public void SetMaxCG_Stage(){//设置最高关卡
         // Keeps the last fully opened stage with a CG show, in ID order. It is assigned through
         // CG_Stage, so the current stage moves to it as well.
-        for (int i = 1; i < Stage_DataDic.Count; i++)
+        for (int i = 1; i <= Stage_DataDic.Count; i++)
         {
             if(Stage_DataDic[i].StageStateType>=StageStateType.AllOpen&&Stage_DataDic[i].CGShow!=null){
                 CG_Stage=Stage_DataDic[i];

@@ -43,7 +43,7 @@ namespace DefaultNamespace
 			{
 				character.SetCharactorState(CharactorState.Walk);
 			}
-			else if (m_OnEntity.EntityType == EntityType.Monster)
+			else if (character.EntityType == EntityType.Monster)
 			{
 				if (GetOnEntity().EntityType == EntityType.Player)
 				{
@@ -57,7 +57,7 @@ namespace DefaultNamespace
 				}
 				
 			}
-			else if (m_OnEntity.EntityType == EntityType.Player)
+			else if (character.EntityType == EntityType.Player)
 			{
 				if (GetOnEntity().EntityType == EntityType.Monster)
 				{

@@ -64,7 +64,7 @@ namespace VeltaVan
 
         public static string GetUISoundAsset(string assetName, bool fromMp3 = true)
         {
-            return string.Format("UI/UISounds/{0}.wav", assetName);
+            return string.Format("UI/UISounds/{0}.{1}", assetName, fromMp3 ? "mp3" : "wav");
         }
 
         public static string GetVoiceAsset(string assetName)

@@ -1,6 +1,7 @@
 /*
- * Groups SGPathline records under integer keys, one list per key. The dictionary starts empty and
- * gains entries only through AddPathLine; lookups and removals work by key.
+ * Groups SGPathline records under integer keys, one list per key. The constructor adds the map's
+ * records under its map ID, and entries come only through AddPathLine; lookups and removals work
+ * by key.
  */
 using UnityEngine;
 using System;
@@ -15,7 +16,7 @@ namespace VeltaVan
 
         public PathLineController(int MapID)
         {
-            DataToObject<SGPathline>.GetDataListForMatch((a) => a.MapID == MapID);
+            DataToObject<SGPathline>.GetDataListForMatch((a) => a.MapID == MapID).ForEach(line => AddPathLine(MapID, line));
         }
 
         /// <summary>

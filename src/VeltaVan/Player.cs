@@ -192,6 +192,7 @@ namespace VeltaVan
             {
                 UnityEngine.Object.Destroy(m_CurrentPathHint[j].gameObject);
             }
+            m_CurrentPathHint.Clear();
             // Drains m_Pathlines, so each queued step is drawn once.
             while (m_Pathlines.Count > 0)
             {
@@ -400,12 +401,12 @@ namespace VeltaVan
             {
                 // Walk2 looks two cells ahead along the step just consumed. If that cell is the
                 // next step's tile, the hero carries on with it in this same call. If it is a
-                // different land tile, the hero stands. If it is not a land tile, the consumed
-                // step is put back so it is tried again.
+                // different land tile (always so after the route's last step), the hero stands. If
+                // it is not a land tile, the consumed step is put back so it is tried again.
                 game.BoutDoing = false;
                 m_LastPath = m_PathQueue.Peek();
                 m_PathQueue.Dequeue();
-                m_CurrentPath = m_PathQueue.Peek();
+                m_CurrentPath = m_PathQueue.Count > 0 ? m_PathQueue.Peek() : m_LastPath;
                 MoveStep((DirState)m_LastPath.Direction, m_Point, 2);
                 m_CurrenthasLand = landBases[m_Point.XPoint, m_Point.YPoint] as HasLandBase;
                 if (m_CurrenthasLand != null)
@@ -417,7 +418,8 @@ namespace VeltaVan
                     else//MapData 不是 Lands  
                     {
                         StandMove(game); 
-                        return !StopMove(m_CurrenthasLand);
+                        StopMove(m_CurrenthasLand);
+                        return true;
                     }
                 }
                 else

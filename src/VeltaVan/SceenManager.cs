@@ -86,6 +86,7 @@ namespace VeltaVan
                 Log.Warning("current scene name is empty");
                 return;
             }
+            GetScene();
             if (SceneName == "GameMenu")
             {
                Singletone<UIManager>.Instance.ShowEffectImage(false);

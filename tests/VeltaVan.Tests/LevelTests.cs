@@ -58,7 +58,9 @@ public class LevelTests
         Assert.Contains("Hint [sprite: Assets/Editor/ArtWork/Resources/Sprites/Map/Battle_Mouse_Earth.png]", Under(shows[0], "SoilLand [grid: 1,6]"));
         Assert.Contains("Hint [hidden]", Under(shows[0], "Land [grid: 0,5]"));
         Assert.Equal(4, shows[0].Split('\n').Count(l => l.Trim() == "Item [hidden]"));
-        // A plain land refuses soil: the orb stays in hand and the hero stays.
+        // A plain land refuses soil: the orb stays in hand and the hero stays. The pointer has left
+        // the land, and the info panel is back where it was.
+        Assert.Contains("ShowEntityInfo\n", shows[1]);
         Assert.Equal(4, shows[1].Split('\n').Count(l => l.Trim() == "Item [hidden]"));
         Assert.Contains("Hero", Under(shows[1], "Land [grid: 0,1]"));
         // Dropped on the empty slot, it is back there.
@@ -267,6 +269,11 @@ public class LevelTests
         Assert.Equal(CharactorState.ShutdownProccess, walker.MonsterState);
         Assert.False(new Wall(Row(LandType.Wall)).StopMove(walker));
         Assert.Equal(CharactorState.Turn, walker.MonsterState);
+        // A monster walking onto the hero (here, a walker of the hero's type) on a trap ends him.
+        var hero = Walker();
+        hero.EntityType = EntityType.Player;
+        Assert.True(With(new Trap(Row(LandType.Trap)), hero).StopMove(walker));
+        Assert.Equal(CharactorState.EnemyShutDown, walker.MonsterState);
 
         // Grass that took water sustains it, and then takes fire on top, locking the cell.
         var grass = new Grass(Row(LandType.Grass));

@@ -145,6 +145,28 @@ public class StoryTests
     }
 
     [Fact]
+    public void TheGalleryPastASkippedHiddenStageMovesToTheLastOpenedCG()
+    {
+        // Stage 3, the hidden one, was left closed; all the others were passed, the last one too.
+        string data = PassedUpTo(2);
+        SaveObject save = Game.ReadSlot(data, 0);
+        save.SaveStageInforList.ForEach(stage => stage.StageState = stage.StageID == 3 ? 1 : 4);
+        Game.WriteSlot(data, 0, save);
+        try
+        {
+            string show = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#2\nwait 30\nclick RightBtn\nwait 30\nshow\n", data))[0];
+
+            // The closed stage has no CG of its own, so the gallery goes on to the last stage's.
+            Assert.Contains("CGShowPageView", show);
+            Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
+        }
+        finally
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
+    [Fact]
     public void TheSettingsSlidersSetTheVolumesThatPlay()
     {
         string[] shows = Game.Shows(Game.Run("show\nclick SettingButton\nwait 30\nslide m_MusicVolume 0.8\nslide m_VoiceVolume 0.2\ntalk 1\nwait 5\nshow\n"));

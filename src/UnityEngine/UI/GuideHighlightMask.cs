@@ -34,8 +34,9 @@ namespace UnityEngine.UI
         
         public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
         {
-            // Returning false inside the arrow lets Unity's raycaster ignore this graphic there.
-            return !RectTransformUtility.RectangleContainsScreenPoint(arrow, sp, eventCamera);
+            // Returning false inside the arrow lets Unity's raycaster ignore this graphic there;
+            // with no arrow yet there is no hole, and the whole overlay blocks.
+            return !arrow || !RectTransformUtility.RectangleContainsScreenPoint(arrow, sp, eventCamera);
         }
 
         protected override void OnFillVBO(List<UIVertex> vbo)
