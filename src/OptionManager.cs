@@ -30,11 +30,7 @@ public class OptionManager : Singletone<OptionManager>
 
     public string GetResolution()
     {
-        if (CurrentOption.ResulutionCount >= CurrentOption.ResolutionList.Count)
-        {
-            CurrentOption.ResulutionCount = 0;
-        }
-        return CurrentOption.ResolutionList[CurrentOption.ResulutionCount].Name;
+        return CurrentResolution().Name;
     }
 
     public int GetLanguagKey()
@@ -42,15 +38,22 @@ public class OptionManager : Singletone<OptionManager>
         return CurrentOption.LanguageList[CurrentOption.LanguageCount];
     }
 
-    public string Resolution()
+    /// <summary>
+    /// The chosen size. An out-of-range saved index, for example from a display with fewer sizes,
+    /// falls back to the first entry.
+    /// </summary>
+    private GameResolution CurrentResolution()
     {
-        // An out-of-range saved index, for example from a display with fewer sizes, falls back to
-        // the first entry.
         if (CurrentOption.ResulutionCount >= CurrentOption.ResolutionList.Count)
         {
             CurrentOption.ResulutionCount = 0;
         }
-        GameResolution resolution = CurrentOption.ResolutionList[CurrentOption.ResulutionCount];
+        return CurrentOption.ResolutionList[CurrentOption.ResulutionCount];
+    }
+
+    public string Resolution()
+    {
+        GameResolution resolution = CurrentResolution();
         Screen.SetResolution(resolution.width, resolution.Heigh, CurrentOption.IsWindow == 0);
         return resolution.Name;
     }

@@ -27,6 +27,19 @@ public class StoryTests
         return data;
     }
 
+    /// <summary>What each `show` of a run on that data folder printed; the folder goes afterwards.</summary>
+    private static string[] ShowsOn(string data, string commands)
+    {
+        try
+        {
+            return Game.Shows(Game.Run(commands, data));
+        }
+        finally
+        {
+            Directory.Delete(data, true);
+        }
+    }
+
     [Fact]
     public void TalkPlaysATwoSpeakerDialogueLineByLine()
     {
@@ -103,45 +116,29 @@ public class StoryTests
     public void StageTwelvesGalleryLeadsToTheRuneSceneWithTheSavedRunes()
     {
         // Only 105 is a rune (an item of type 4): slots 0 and 2 show, slot 1 and those past the list stay hidden.
-        string data = PassedUpTo(12, 105, 101, 105);
-        try
-        {
-            string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#12\nwait 30\nshow\nclick RightBtn\nwait 90\nshow\n", data));
+        string[] shows = ShowsOn(PassedUpTo(12, 105, 101, 105), "click BeginButton\nwait 60\nclick StageUI/EnterButton#12\nwait 30\nshow\nclick RightBtn\nwait 90\nshow\n");
 
-            // The saved CG step opens every segment (and the right arrow).
-            Assert.Equal("GCBtn", Line(shows[0], "GCBtn").Trim());
-            Assert.StartsWith("SpecialGame\n", shows[1]);
-            Assert.Contains("SpecialPageView(Clone)", shows[1]);
-            Assert.Contains("[sprite: Assets/Editor/ArtWork/Resources/Sprites/Map/Rune1.png]", Line(shows[1], "Debris1"));
-            Assert.Contains("[hidden]", Line(shows[1], "Debris2"));
-            Assert.Contains("[sprite: Assets/Editor/ArtWork/Resources/Sprites/Map/Rune3.png]", Line(shows[1], "Debris3"));
-            Assert.Contains("[hidden]", Line(shows[1], "Debris4"));
-            Assert.Contains("[hidden]", Line(shows[1], "Debris5"));
-            // The scene's music replaced the gallery's, and the CG voice was cut with its pending loop.
-            Assert.Contains("Sounds/BGM_Mission12_1.mp3 loop", Line(shows[1], "BGM"));
-            Assert.Equal("CG", Line(shows[1], "CG").Trim());
-        }
-        finally
-        {
-            Directory.Delete(data, true);
-        }
+        // The saved CG step opens every segment (and the right arrow).
+        Assert.Equal("GCBtn", Line(shows[0], "GCBtn").Trim());
+        Assert.StartsWith("SpecialGame\n", shows[1]);
+        Assert.Contains("SpecialPageView(Clone)", shows[1]);
+        Assert.Contains("[sprite: Assets/Editor/ArtWork/Resources/Sprites/Map/Rune1.png]", Line(shows[1], "Debris1"));
+        Assert.Contains("[hidden]", Line(shows[1], "Debris2"));
+        Assert.Contains("[sprite: Assets/Editor/ArtWork/Resources/Sprites/Map/Rune3.png]", Line(shows[1], "Debris3"));
+        Assert.Contains("[hidden]", Line(shows[1], "Debris4"));
+        Assert.Contains("[hidden]", Line(shows[1], "Debris5"));
+        // The scene's music replaced the gallery's, and the CG voice was cut with its pending loop.
+        Assert.Contains("Sounds/BGM_Mission12_1.mp3 loop", Line(shows[1], "BGM"));
+        Assert.Equal("CG", Line(shows[1], "CG").Trim());
     }
 
     [Fact]
     public void TheLastStagesGalleryHasNoWayOnToTheRight()
     {
-        string data = PassedUpTo(13);
-        try
-        {
-            string show = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#13\nwait 30\nclick RightBtn\nwait 30\nshow\n", data))[0];
+        string show = ShowsOn(PassedUpTo(13), "click BeginButton\nwait 60\nclick StageUI/EnterButton#13\nwait 30\nclick RightBtn\nwait 30\nshow\n")[0];
 
-            Assert.Contains("CGShowPageView", show);
-            Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
-        }
-        finally
-        {
-            Directory.Delete(data, true);
-        }
+        Assert.Contains("CGShowPageView", show);
+        Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
     }
 
     [Fact]
@@ -152,18 +149,11 @@ public class StoryTests
         SaveObject save = Game.ReadSlot(data, 0);
         save.SaveStageInforList.ForEach(stage => stage.StageState = stage.StageID == 3 ? 1 : 4);
         Game.WriteSlot(data, 0, save);
-        try
-        {
-            string show = Game.Shows(Game.Run("click BeginButton\nwait 60\nclick StageUI/EnterButton#2\nwait 30\nclick RightBtn\nwait 30\nshow\n", data))[0];
+        string show = ShowsOn(data, "click BeginButton\nwait 60\nclick StageUI/EnterButton#2\nwait 30\nclick RightBtn\nwait 30\nshow\n")[0];
 
-            // The closed stage has no CG of its own, so the gallery goes on to the last stage's.
-            Assert.Contains("CGShowPageView", show);
-            Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
-        }
-        finally
-        {
-            Directory.Delete(data, true);
-        }
+        // The closed stage has no CG of its own, so the gallery goes on to the last stage's.
+        Assert.Contains("CGShowPageView", show);
+        Assert.Contains("Sounds/CG13.mp3 loop", Line(show, "BGM"));
     }
 
     [Fact]
