@@ -8,7 +8,6 @@
  * advances achievement counters held in the save object.
  */
 using VeltaVan;
-using VeltaVan;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

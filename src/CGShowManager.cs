@@ -365,10 +365,10 @@ public class CGShowManager : Singletone<CGShowManager>
     public void InterruptDalyLoopCGSound()
     {
         // Cancels pending loop-sound starts for all five stages of the current show.
-        m_CurrentCGShow.CGAnimationPlayDic[global::CGState.CGJT].InterruptPlayLoop();
-        m_CurrentCGShow.CGAnimationPlayDic[global::CGState.CGLT].InterruptPlayLoop();
-        m_CurrentCGShow.CGAnimationPlayDic[global::CGState.CGCY].InterruptPlayLoop();
-        m_CurrentCGShow.CGAnimationPlayDic[global::CGState.CGYT].InterruptPlayLoop();
-        m_CurrentCGShow.CGAnimationPlayDic[global::CGState.ALLAnimaiton].InterruptPlayLoop();
+        m_CurrentCGShow.CGAnimationPlayDic[CGState.CGJT].InterruptPlayLoop();
+        m_CurrentCGShow.CGAnimationPlayDic[CGState.CGLT].InterruptPlayLoop();
+        m_CurrentCGShow.CGAnimationPlayDic[CGState.CGCY].InterruptPlayLoop();
+        m_CurrentCGShow.CGAnimationPlayDic[CGState.CGYT].InterruptPlayLoop();
+        m_CurrentCGShow.CGAnimationPlayDic[CGState.ALLAnimaiton].InterruptPlayLoop();
     }
 }

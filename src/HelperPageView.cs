@@ -4,7 +4,6 @@
  * before the base close runs.
  */
 using VeltaVan;
-using VeltaVan;
 using UnityEngine;
 using UnityEngine.UI;
 

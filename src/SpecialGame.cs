@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VeltaVan;
-using VeltaVan;
 using UnityEngine;
 
 /// <summary>

@@ -7,7 +7,6 @@
  */
 using DG.Tweening;
 using VeltaVan;
-using VeltaVan;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

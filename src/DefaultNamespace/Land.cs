@@ -8,7 +8,6 @@
  * StopLayDown applies that effect.
  */
 using VeltaVan;
-using VeltaVan;
 using UnityEngine;
 
 namespace DefaultNamespace

@@ -6,7 +6,6 @@
  * image to the filled floor image when a soil ball is placed.
  */
 using VeltaVan;
-using VeltaVan;
 using UnityEngine;
 
 namespace DefaultNamespace

@@ -3,7 +3,6 @@
  * None, and StopMove, StopLay and StopLayDown all return false.
  */
 using VeltaVan;
-using VeltaVan;
 using UnityEngine;
 
 namespace DefaultNamespace

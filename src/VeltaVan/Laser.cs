@@ -7,7 +7,6 @@
  * tiles. Effects placed by one shot go back to the reuse queue when the next OnAction starts.
  */
 using VeltaVan;
-using VeltaVan;
 using System;
 using System.Collections.Generic;
 using System.Linq;

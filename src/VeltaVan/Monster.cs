@@ -329,16 +329,16 @@ namespace VeltaVan
         {
             switch (DirState)
             {
-                case global::VeltaVan.DirState.Up:
+                case DirState.Up:
                     DirState = DirState.Down;
                     break;
-                case global::VeltaVan.DirState.Down:
+                case DirState.Down:
                     DirState = DirState.Up;
                     break;
-                case global::VeltaVan.DirState.Left:
+                case DirState.Left:
                     DirState = DirState.Right;
                     break;
-                case global::VeltaVan.DirState.Right:
+                case DirState.Right:
                     DirState = DirState.Left;
                     break;
                 default:
@@ -378,21 +378,21 @@ namespace VeltaVan
         //设置四向Move动态贴图
         public void SetPlayerMoveState()
         {
-            if (DirState == global::VeltaVan.DirState.Up)
+            if (DirState == DirState.Up)
             {
                 SetPlayerSprite(4);
             }
-            else if (DirState == global::VeltaVan.DirState.Down)
+            else if (DirState == DirState.Down)
             {
 
                 SetPlayerSprite(5);
             }
-            else if (DirState == global::VeltaVan.DirState.Left)
+            else if (DirState == DirState.Left)
             {
 
                 SetPlayerSprite(6);
             }
-            else if (DirState == global::VeltaVan.DirState.Right)
+            else if (DirState == DirState.Right)
             {
 
                 SetPlayerSprite(7);
@@ -405,24 +405,24 @@ namespace VeltaVan
         //设置四向Idle动态贴图
         public void SetPlayerIdleState()
         {
-            if (DirState == global::VeltaVan.DirState.Up)
+            if (DirState == DirState.Up)
             {
                 SetPlayerSprite(0);
 
             }
-            else if (DirState == global::VeltaVan.DirState.Down)
+            else if (DirState == DirState.Down)
             {
 
                 SetPlayerSprite(1);
 
             }
-            else if (DirState == global::VeltaVan.DirState.Left)
+            else if (DirState == DirState.Left)
             {
 
                 SetPlayerSprite(2);
 
             }
-            else if (DirState == global::VeltaVan.DirState.Right)
+            else if (DirState == DirState.Right)
             {
 
                 SetPlayerSprite(3);
@@ -435,26 +435,26 @@ namespace VeltaVan
         public void SetPlayerJumpState()
         {
             // Jump reuses the move sprites 4 to 7; with no direction the sprite is left unchanged.
-            if (DirState == global::VeltaVan.DirState.Up)
+            if (DirState == DirState.Up)
             {
                 SetPlayerSprite(4);
 
             }
-            else if (DirState == global::VeltaVan.DirState.Down)
+            else if (DirState == DirState.Down)
             {
 
                 SetPlayerSprite(5);
 
 
             }
-            else if (DirState == global::VeltaVan.DirState.Left)
+            else if (DirState == DirState.Left)
             {
 
                 SetPlayerSprite(6);
 
 
             }
-            else if (DirState == global::VeltaVan.DirState.Right)
+            else if (DirState == DirState.Right)
             {
 
                 SetPlayerSprite(7);
@@ -465,19 +465,19 @@ namespace VeltaVan
         public void SetPlayerTurnState()
         {
             // Turn also reuses the move sprites 4 to 7, by the same direction mapping.
-            if (DirState == global::VeltaVan.DirState.Up)
+            if (DirState == DirState.Up)
             {
                 SetPlayerSprite(4);
             }
-            else if (DirState == global::VeltaVan.DirState.Down)
+            else if (DirState == DirState.Down)
             {
                 SetPlayerSprite(5);
             }
-            else if (DirState == global::VeltaVan.DirState.Left)
+            else if (DirState == DirState.Left)
             {
                 SetPlayerSprite(6);
             }
-            else if (DirState == global::VeltaVan.DirState.Right)
+            else if (DirState == DirState.Right)
             {
                 SetPlayerSprite(7);
             }
