@@ -18,9 +18,6 @@ public class HelperPageView :PageViewBase
         base.Init(option);
         m_ColseButton = transform.Find("Content/CloseButton").GetComponent<DSGameButton>();
         m_Background = transform.Find("Background").GetComponent<Image>();
-
-        // Matches SGGuide entries whose SceneID equals the current scene ID from GameRoot.
-        var myGuideData = DataToObject<SGGuide>.GetDataForMatch(guide=>guide.SceneID== VeltaVan.GameRoot.Instance.GetSceneId);
     }
 
 

@@ -55,7 +55,6 @@ public class LocalizationManager
         for (int i = 1; i < strs.Length; i++)
         {
 
-            strs[i] = strs[i].ToString();
             string[] content = strs[i].Split(new char[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
             int key = System.Convert.ToInt32(content[0]);
             // English keeps everything after the key, with tabs turned to spaces; Chinese keeps

@@ -175,8 +175,7 @@ public class SaveLoad : Singletone<SaveLoad>
         {
             // A JSON round trip gives the working object its own copy, so play leaves the stored
             // slot unchanged until SaveWrite writes it back.
-            SaveObject saveObject = JsonMapper.ToObject<SaveObject>(JsonMapper.ToJson(SaveObjectDic[SaveID]));
-            m_SaveObject = saveObject;
+            m_SaveObject = JsonMapper.ToObject<SaveObject>(JsonMapper.ToJson(SaveObjectDic[SaveID]));
 
             // The current page closes first. During loading the game is reinitialised from the
             // copy, then stage select opens, and an autosave creates the slot-0 file if it is
@@ -203,8 +202,7 @@ public class SaveLoad : Singletone<SaveLoad>
     {
         if (SaveObjectDic.ContainsKey(SaveID))
         {
-            SaveObject saveObject = JsonMapper.ToObject<SaveObject>(JsonMapper.ToJson(SaveObjectDic[SaveID]));
-            m_SaveObject = saveObject;
+            m_SaveObject = JsonMapper.ToObject<SaveObject>(JsonMapper.ToJson(SaveObjectDic[SaveID]));
 
             // Same load as UISelectLoad, but no page is closed first and stage select opens on
             // another layer. An unknown SaveID does nothing.

@@ -101,10 +101,9 @@ public class SaveWrite : Singletone<SaveWrite>
         saveObject.SaveDate = DateTime.Now;
 
         StreamWriter sw = t.CreateText();
-        string ssss = JsonMapper.ToJson(saveObject);
 
         // The file holds one line of plain JSON, which LoadTxtFile parses back.
-        sw.WriteLine(ssss);
+        sw.WriteLine(JsonMapper.ToJson(saveObject));
         sw.Close();
         sw.Dispose();
 

@@ -169,7 +169,7 @@ public class StageManager : Singletone<StageManager>
         // later wins: with stages 1 to 3 unlocked and stage 4 locked, stage 3 becomes current.
         for (int i = 1; i <= Stage_DataDic.Count; i++)
         {
-            if ((int)Stage_DataDic[i].StageStateType >= (int)StageStateType.UnlockUI)
+            if (Stage_DataDic[i].StageStateType >= StageStateType.UnlockUI)
             {
                 CureentStage = Stage_DataDic[i];
             }

@@ -41,8 +41,7 @@ public class TimeManager : Singletone<TimeManager>
     {
 
         // Hours are not wrapped; "D2" pads only to two digits, so 125 hours shows "125:MM:SS".
-        string TimeText = string.Format("{0:D2}", hour) + ":" + string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second);
-        return TimeText;
+        return string.Format("{0:D2}", hour) + ":" + string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second);
     }
 
     public int GetAllSecond()

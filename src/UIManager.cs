@@ -162,16 +162,15 @@ public class UIManager : Singletone<UIManager>
                     // The StoreWindow is read before DestoryWindw runs and written back after it.
                     // This keeps the link on the same layer window whatever the destroy step does
                     // to it.
-                    WindowBase TempWindowBase = new WindowBase();
-                    TempWindowBase = m_Current_WindowBase.StoreWindow;
+                    WindowBase storeWindow = m_Current_WindowBase.StoreWindow;
                     CloseWindow();
                     //closecurent and destory current
                     m_Current_WindowBase.DestoryWindw();
                     m_Current_WindowBase = null;
 
-                    if (TempWindowBase != null)
+                    if (storeWindow != null)
                     {
-                        LayerDic[UILayer].StoreWindow = TempWindowBase;
+                        LayerDic[UILayer].StoreWindow = storeWindow;
                     }
                 }
             }

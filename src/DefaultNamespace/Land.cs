@@ -156,7 +156,7 @@ namespace DefaultNamespace
                 {
                     character.SetCharactorState(CharactorState.Debris);
                     // Stores the fragment's ID on the character along with the Debris state.
-                    character.DebrisId = (int)GetOnEntity().ID;
+                    character.DebrisId = GetOnEntity().ID;
                     return true;
                 }
                 else if (GetOnEntity().EntityType == EntityType.WaterBall)

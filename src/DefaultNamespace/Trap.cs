@@ -91,7 +91,7 @@ namespace DefaultNamespace
 				{
 					// Counter starts at 0 in GameRoot.Awake, so the third fill in scene 7 unlocks
 					// the achievement, and each later fill calls the unlock again.
-					if (++GameRoot.Instance.Counter>=(int)3)
+					if (++GameRoot.Instance.Counter>=3)
 					{
 						AchivementManager.Instance.UnlockAchivement("NEW_ACHIEVEMENT_1_22");
 					}

@@ -83,8 +83,7 @@ namespace VeltaVan
             m_Parent.transform.localPosition =
                 new Vector3(sgScene.MapBGX * 0.01f, sgScene.MapBGY * 0.01f, 0);
             
-            GameObject StarParent =
-                GameObject.Instantiate(ResourceLoadManager.Instance.ResourceLoadEntity("Star"), transform);
+            GameObject.Instantiate(ResourceLoadManager.Instance.ResourceLoadEntity("Star"), transform);
             StageManager.Instance.SetCurrentStage(SceneID);
 
             var sGScene = DataToObject<SGScene>.GetDataForMatch(a => a.ID == SceneID);

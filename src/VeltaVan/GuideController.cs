@@ -31,7 +31,6 @@ namespace VeltaVan
 
         public void GuideCalling()
         {
-            int count = m_GuideQueue.Count;
         }
 
 

@@ -58,8 +58,7 @@ namespace VeltaVan
             }
             else
             {
-                List<ItemBase> item = new List<ItemBase> { values };
-                m_Items.Add(key, item);
+                m_Items.Add(key, new List<ItemBase> { values });
             }
         }
 
@@ -228,9 +227,7 @@ namespace VeltaVan
             }
 
             // The new frame is recorded so that RemoveHintFrame can hide it later.
-            GameObject hints =
-                m_HintFramePrefab.Instance(parent.EntityTransform, Vector3.zero, Vector3.one); //达到了一个SetParent的作用
-            m_Hints.Add(hints);
+            m_Hints.Add(m_HintFramePrefab.Instance(parent.EntityTransform, Vector3.zero, Vector3.one)); //达到了一个SetParent的作用
         }
 
 

@@ -272,8 +272,7 @@ namespace VeltaVan
             if (m_LaserQueueUnPool.Count > 0)
             {
                 laser = m_LaserQueueUnPool.Dequeue();
-                Animator animatorjump = laser.GetComponent<Animator>();
-                AnimToStart(animatorjump, "LaserHint");
+                AnimToStart(laser.GetComponent<Animator>(), "LaserHint");
                 laser.transform.parent = land.EntityTransform;
             }
             else

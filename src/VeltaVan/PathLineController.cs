@@ -37,10 +37,7 @@ namespace VeltaVan
             }
             else
             {
-                List<SGPathline> item = new List<SGPathline> { values };
-
-
-                m_Pathlines.Add(key, item);
+                m_Pathlines.Add(key, new List<SGPathline> { values });
             }
         }
 

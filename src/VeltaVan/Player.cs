@@ -349,8 +349,7 @@ namespace VeltaVan
 
             if (!Singletone<SaveLoad>.Instance.DebrisIDList.Contains(m_DebrisId))
             {
-                int id = m_DebrisId;
-                m_DebirsIDList.Add(id);
+                m_DebirsIDList.Add(m_DebrisId);
                 if (m_DebirsIDList.Count >= 5)
                 {
                     //解锁成就;
