@@ -15,7 +15,7 @@ public class AddFightDSButton : DSBaseButton
 
     Image ButtonImage;
     private int Count = 0;
-    float startTime = 0;
+    float charge = 0;
     AddFightDSButton()
     {
         aFDSonClickList = new List<AFDSonClick>();
@@ -46,7 +46,7 @@ public class AddFightDSButton : DSBaseButton
         }
         this.Speed = 3;
         Count = 0;
-        startTime = 0;
+        charge = 0;
         ButtonImage.fillAmount = 0;
         ChangeCount = -1;
         this.CurrentPVB = pageViewBase;
@@ -86,7 +86,7 @@ public class AddFightDSButton : DSBaseButton
         
         // Each press adds 0.1 times Speed; at the starting speed of 3, about four quick presses
         // fill the bar. A null eventData skips the base handler but still charges.
-        startTime += 0.1f*Speed;
+        charge += 0.1f*Speed;
         Log.Info("Speed:"+Speed);
     }
 
@@ -130,18 +130,18 @@ public class AddFightDSButton : DSBaseButton
            
             ExcuteEvent(Count);
             Count++;
-            startTime = 0;
+            charge = 0;
         }
 
-        if (startTime > 0)
+        if (charge > 0)
         {
             // Drains 0.1 per second.
-            startTime -= Time.deltaTime*0.1f;
+            charge -= Time.deltaTime*0.1f;
         }
 
         if (ButtonImage != null)
         {
-            ButtonImage.fillAmount = startTime;
+            ButtonImage.fillAmount = charge;
         }
 
     }

@@ -676,7 +676,7 @@ public class BattlePageView : PageViewBase
     /// <summary>
     /// 避免道具重复解锁
     /// </summary>
-    private bool[] loop = new bool[5] { false, false, false, false, false };
+    private bool[] unlocked = new bool[5] { false, false, false, false, false };
 
     /// <summary>
     /// 成就系统触发计数器
@@ -708,15 +708,15 @@ public class BattlePageView : PageViewBase
     public void UnlockAchivement(int index, int count, string achievemwnt,ref int currentCount)
     {
         // The counter is passed by ref, so the increment lands in the SaveObject field. Example:
-        // with FireCount at 9, a fire cast makes it 10, which meets 10, so loop[1] becomes true
+        // with FireCount at 9, a fire cast makes it 10, which meets 10, so unlocked[1] becomes true
         // and NEW_ACHIEVEMENT_1_17 unlocks, and later fire casts leave FireCount at 10. Because
-        // loop starts all false for each new instance, a saved count already at its threshold
+        // unlocked starts all false for each new instance, a saved count already at its threshold
         // unlocks again on the next cast.
-        if (loop[index] != true)
+        if (unlocked[index] != true)
         {
             if (++currentCount >= count)
             {
-                loop[index] = true;
+                unlocked[index] = true;
                 Singletone<AchivementManager>.Instance.UnlockAchivement(achievemwnt);
             }              
         }

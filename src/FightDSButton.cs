@@ -29,7 +29,7 @@ public class FightDSButton : DSBaseButton
     public void AddEvent(UnityAction call, PageViewBase pageViewBase)
     {
         this.Speed = 3;
-        startTime = 0;
+        charge = 0;
         LCdSonClick.RemoveAllListeners();
         LCdSonClick.AddListener(call);
         this.CurrentPVB = pageViewBase;
@@ -50,7 +50,7 @@ public class FightDSButton : DSBaseButton
         base.OnPointerClick(eventData);
     }
 
-    float startTime = 0;
+    float charge = 0;
     public override void OnPointerDown(PointerEventData eventData)
     {
         if (eventData != null)
@@ -61,7 +61,7 @@ public class FightDSButton : DSBaseButton
 
         // Each press adds 0.1 times Speed, which is 0.3 by default. Presses must come faster than
         // about 3.3 per second to outpace the drain; four quick presses reach 1.2 and fire.
-        startTime += 0.1f * Speed;
+        charge += 0.1f * Speed;
     }
 
     public override void OnPointerUp(PointerEventData eventData)
@@ -91,21 +91,21 @@ public class FightDSButton : DSBaseButton
     private void Update()
     {
 
-        if (startTime > 1)
+        if (charge > 1)
         {
             LCdSonClick.Invoke();
-            startTime = 0;
+            charge = 0;
             Singletone<AudioManager>.Instance.PlaySound("chongnengwancheng2");
         }
 
-        if (startTime > 0)
+        if (charge > 0)
         {
-            startTime -= Time.deltaTime;
+            charge -= Time.deltaTime;
         }
 
         if (ButtonImage != null)
         {
-            ButtonImage.fillAmount = startTime;
+            ButtonImage.fillAmount = charge;
         }
 
     }

@@ -18,7 +18,7 @@ public class LangClickDSButton : DSBaseButton
     private Image NextButtonImage;
     public float Speed = 1;
     private bool StartClick;
-    private float startTime;
+    private float charge;
     public LCDSonClick LCdSonClick { get; set; }
     /// <summary>
     /// Creating the event in the constructor lets AddEvent run before Awake.
@@ -43,7 +43,7 @@ public class LangClickDSButton : DSBaseButton
     {
         Speed = 1;
         StartClick = false;
-        startTime = 0;
+        charge = 0;
         LCdSonClick.RemoveAllListeners();
         LCdSonClick.AddListener(call);
         CurrentPVB = pageViewBase;
@@ -108,26 +108,26 @@ public class LangClickDSButton : DSBaseButton
     {
         if(StartClick)
         {
-            startTime +=(Speed*Time.deltaTime);
-            if(startTime>1)
+            charge +=(Speed*Time.deltaTime);
+            if(charge>1)
             {
                 LCdSonClick.Invoke();
-                startTime = 0;
+                charge = 0;
                 StartClick = false;
                 Singletone<AudioManager>.Instance.PlaySound("chongnengwancheng2");
             }
         }
         else
         {
-            if(startTime>0)
+            if(charge>0)
             {
-                startTime-=Time.deltaTime;
+                charge-=Time.deltaTime;
             }
             
         }
         if(ButtonImage != null)
         {
-            ButtonImage.fillAmount = startTime;
+            ButtonImage.fillAmount = charge;
         }
     }
 }

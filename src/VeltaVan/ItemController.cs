@@ -20,13 +20,13 @@ namespace VeltaVan
         /// <summary>
         /// Lands waiting for InvokeCancelItem to reset their sprite.
         /// </summary>
-        public List<LandBase> ItemBases;
+        public List<LandBase> CancelLands;
 
         public ItemController()
         {
             m_Items = new Dictionary<EntityType, List<ItemBase>>();
 
-            ItemBases = new List<LandBase>();
+            CancelLands = new List<LandBase>();
             //提示框
             m_HintFramePrefab = Singletone<ResourceLoadManager>.Instance.ResourceLoadEntity("HintFrame");
         }
@@ -182,7 +182,7 @@ namespace VeltaVan
 
         public void AddCancelItem(LandBase landBase)
         {
-            ItemBases.Add(landBase);
+            CancelLands.Add(landBase);
         }
 
         /// <summary>
@@ -190,12 +190,12 @@ namespace VeltaVan
         /// </summary>
         public void InvokeCancelItem()
         {
-            for (int i = 0; i < ItemBases.Count; i++)
+            for (int i = 0; i < CancelLands.Count; i++)
             {
-                ItemBases[i].SetNormalSprite();
+                CancelLands[i].SetNormalSprite();
             }
 
-            ItemBases.Clear();
+            CancelLands.Clear();
         }
 
         #endregion

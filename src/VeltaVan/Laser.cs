@@ -27,7 +27,7 @@ namespace VeltaVan
         /// </summary>
         private List<LandBase> m_StrikeEnemy = null;
 
-        private List<LandBase> temp = new List<LandBase>();
+        private List<LandBase> m_LaserLands = new List<LandBase>();
 
         /// <summary>
         /// Effect objects placed by the latest shot; they move to m_LaserQueueUnPool when the next
@@ -176,7 +176,7 @@ namespace VeltaVan
         {
             // The last shot's effects become reusable; InstanceLaser reparents and restarts each
             // one when it is picked again.
-            temp.Clear();
+            m_LaserLands.Clear();
             while (m_LaserQueuePool.Count > 0)
             {
                 m_LaserQueueUnPool.Enqueue(m_LaserQueuePool.Dequeue());
@@ -184,7 +184,7 @@ namespace VeltaVan
             // A tile holding anything other than the player or a monster ends the beam and is not
             // covered, and so does a wall tile. Player and monster tiles are covered and the beam
             // continues past them. Example: facing Up from X=2, with X=3 empty, X=4 holding a
-            // monster and X=5 a wall, temp is X=3 and X=4.
+            // monster and X=5 a wall, m_LaserLands is X=3 and X=4.
             foreach (var entity in m_StrikeEnemy)
             {
                 if (entity.HasEnity)
@@ -199,49 +199,49 @@ namespace VeltaVan
                 {
                     break;
                 }
-                temp.Add(entity);
+                m_LaserLands.Add(entity);
              
             }
             // A blocker right in front, or an empty line, gives no effect and no kill.
-            if(temp.Count <= 0)
+            if(m_LaserLands.Count <= 0)
             {
                 return;
             }
             // Marks the beam's end tile so the loop below gives it the end sprite.
-            temp[temp.Count - 1].lastLaser = true;
+            m_LaserLands[m_LaserLands.Count - 1].lastLaser = true;
 
             // The end tile gets Effectlaser1, the first tile Effectlaser3 and the rest
             // Effectlaser2. With a single covered tile, that tile is both first and last, and the
             // end sprite wins.
-            for (int i = 0; i < temp.Count; i++)
+            for (int i = 0; i < m_LaserLands.Count; i++)
             {
-                if (temp[i].lastLaser)
+                if (m_LaserLands[i].lastLaser)
                 {
-                    InstanceLaser(temp[i], "Effectlaser1");
+                    InstanceLaser(m_LaserLands[i], "Effectlaser1");
                 }
                 else if (i == 0)
                 {
-                    InstanceLaser(temp[i], "Effectlaser3");
+                    InstanceLaser(m_LaserLands[i], "Effectlaser3");
                     
                 }
                 else
                 {
-                    InstanceLaser(temp[i], "Effectlaser2");
-                    temp[i].lastLaser = false;
+                    InstanceLaser(m_LaserLands[i], "Effectlaser2");
+                    m_LaserLands[i].lastLaser = false;
                 }
             }
-            if (temp.Count <= 0)
+            if (m_LaserLands.Count <= 0)
             {
                 return;
             }
-            temp[temp.Count - 1].lastLaser = true;
+            m_LaserLands[m_LaserLands.Count - 1].lastLaser = true;
             // Every covered tile with an entity on it is hit, so one shot can kill the player and
             // several monsters.
-            for (int i = 0; i < temp.Count; i++)
+            for (int i = 0; i < m_LaserLands.Count; i++)
             {
-                if (temp[i].HasEnity)
+                if (m_LaserLands[i].HasEnity)
                 {
-                    HasLandBase tempEntity = temp[i] as HasLandBase;
+                    HasLandBase tempEntity = m_LaserLands[i] as HasLandBase;
 
                     if (tempEntity.GetOnEntity().EntityType == EntityType.Player)
                     {
@@ -256,7 +256,7 @@ namespace VeltaVan
                 
             }
             // Clears the end flag so this tile starts the next shot unmarked.
-            temp[temp.Count - 1].lastLaser = false;
+            m_LaserLands[m_LaserLands.Count - 1].lastLaser = false;
         }
 
         /// <summary>
