@@ -310,52 +310,52 @@ namespace VeltaVan
                 switch (hasLand.GetOnEntity().EntityType)
                 {
                     case EntityType.Player:
-                        var go1 = UnityExtension.Instance(MainPlayerPrefab, tran, hasLand.GetOnEntity().Name);
+                        var playerObject = UnityExtension.Instance(MainPlayerPrefab, tran, hasLand.GetOnEntity().Name);
 
                         // The hero sits 1.2 units above the cell centre.
-                        go1.transform.localPosition = Vector3.up * 1.2f;
-                        SetSpriteRenderer(go1, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
+                        playerObject.transform.localPosition = Vector3.up * 1.2f;
+                        SetSpriteRenderer(playerObject, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
 
                         var _player = hasLand.GetOnEntity() as Player;
                         // OnInit receives this game and the new transform before the hero fills
                         // the single CharacterController.Player slot; a second Player cell would
                         // overwrite it.
-                        _player.OnInit(this, go1.transform);
+                        _player.OnInit(this, playerObject.transform);
 
                         CharacterController.Player = _player;
                         break;
                     case EntityType.Monster:
-                        var go2 = UnityExtension.Instance(MonstetPrefab, tran, hasLand.GetOnEntity().Name);
-                        SetSpriteRenderer(go2, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
+                        var monsterObject = UnityExtension.Instance(MonstetPrefab, tran, hasLand.GetOnEntity().Name);
+                        SetSpriteRenderer(monsterObject, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
 
                         var _monster = hasLand.GetOnEntity() as Monster;
-                        _monster.OnInit(this, go2.transform);
+                        _monster.OnInit(this, monsterObject.transform);
                         // Monsters sit 0.4 units up, and the offset is applied after OnInit.
-                        go2.transform.localPosition = Vector3.up * 0.4f;
+                        monsterObject.transform.localPosition = Vector3.up * 0.4f;
 
                         CharacterController.AddMonster(_monster);
                         break;
                     case EntityType.Girl:
                         // The companion uses the plain cell prefab and gets no OnInit call, only
                         // its transform. Like the hero, it fills a single slot.
-                        var go3 = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
+                        var girlObject = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
 
                         var _girl = hasLand.GetOnEntity() as Girl;
 
-                        go3.transform.localPosition = Vector3.up * 1.2f;
+                        girlObject.transform.localPosition = Vector3.up * 1.2f;
                         CharacterController.Girl = _girl;
-                        SetSpriteRenderer(go3, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
-                        CharacterController.Girl.EntityTransform = go3.transform;
+                        SetSpriteRenderer(girlObject, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
+                        CharacterController.Girl.EntityTransform = girlObject.transform;
 
                         break;
                     case EntityType.Laster:
                         // Lasers also use the plain prefab. LandInit links each one to this game
                         // before MachineController collects it for MachineBout.
-                        var go4 = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
-                        SetSpriteRenderer(go4, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
+                        var laserObject = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
+                        SetSpriteRenderer(laserObject, hasLand.GetOnEntity().Layer, "Character/", hasLand.GetOnEntity().AssetName);
 
                         var _laser = hasLand.GetOnEntity() as Laser;
-                        _laser.EntityTransform = go4.transform;
+                        _laser.EntityTransform = laserObject.transform;
                         _laser.LandInit(this);
 
                         MachineController.AddLaser(_laser);
@@ -365,39 +365,39 @@ namespace VeltaVan
                         // Element balls use their own prefabs and are placed 0.4 up at creation.
                         // SetMaterial runs before the sprite is set, and each ball is stored in
                         // ItemController under its own EntityType.
-                        var go5 = UnityExtension.Instance(WaterItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
+                        var waterBallObject = UnityExtension.Instance(WaterItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
                         var waterBall = hasLand.GetOnEntity() as WaterItem;
-                        waterBall.EntityTransform = go5.transform;
+                        waterBall.EntityTransform = waterBallObject.transform;
                         waterBall.SetMaterial();
-                        SetSpriteRenderer(go5, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
+                        SetSpriteRenderer(waterBallObject, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
                         ItemController.AddItem(EntityType.WaterBall, waterBall);
                         break;
 
                     case EntityType.SoilBall:
 
-                        var go6 = UnityExtension.Instance(SoilItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
+                        var soilBallObject = UnityExtension.Instance(SoilItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
                         var soilBall = hasLand.GetOnEntity() as SoilItem;
-                        soilBall.EntityTransform = go6.transform;
+                        soilBall.EntityTransform = soilBallObject.transform;
                         soilBall.SetMaterial();
-                        SetSpriteRenderer(go6, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
+                        SetSpriteRenderer(soilBallObject, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
                         ItemController.AddItem(EntityType.SoilBall, soilBall);
                         break;
 
                     case EntityType.WindBall:
-                        var go7 = UnityExtension.Instance(WinbItem, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
+                        var windBallObject = UnityExtension.Instance(WinbItem, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
                         var windBall = hasLand.GetOnEntity() as WindItem;
-                        windBall.EntityTransform = go7.transform;
+                        windBall.EntityTransform = windBallObject.transform;
                         windBall.SetMaterial();
-                        SetSpriteRenderer(go7, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
+                        SetSpriteRenderer(windBallObject, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
                         ItemController.AddItem(EntityType.WindBall, windBall);
                         break;
 
                     case EntityType.FireBall:
-                        var go8 = UnityExtension.Instance(FireItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
+                        var fireBallObject = UnityExtension.Instance(FireItemPrefab, tran, Vector3.up * 0.4f, Vector3.one, hasLand.GetOnEntity().Name);
                         var fireBall = hasLand.GetOnEntity() as FireItem;
-                        fireBall.EntityTransform = go8.transform;
+                        fireBall.EntityTransform = fireBallObject.transform;
                         fireBall.SetMaterial();
-                        SetSpriteRenderer(go8, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
+                        SetSpriteRenderer(fireBallObject, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
                         ItemController.AddItem(EntityType.FireBall, fireBall);
                         break;
 
@@ -408,9 +408,9 @@ namespace VeltaVan
                         // collected pieces do not return on replay.
                         if (!Singletone<SaveLoad>.Instance.DebrisIDList.Contains(debrisItem.ID))
                         {
-                            var go9 = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
-                            debrisItem.EntityTransform = go9.transform;
-                            SetSpriteRenderer(go9, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
+                            var debrisObject = UnityExtension.Instance(prefab, tran, hasLand.GetOnEntity().Name);
+                            debrisItem.EntityTransform = debrisObject.transform;
+                            SetSpriteRenderer(debrisObject, hasLand.GetOnEntity().Layer, "Item/", hasLand.GetOnEntity().AssetName);
                             ItemController.AddItem(EntityType.DebrisItem, debrisItem);
                         }
                         break;
@@ -422,11 +422,11 @@ namespace VeltaVan
 
         private void SetBoxCollider(GameObject instance)
         {
-            // A 3 by 3 area with zero depth, centred on the cell.
+            // One cell, Unit by Unit, with zero depth, centred on the cell.
             var box = instance.GetOrAddComponent<BoxCollider>();
 
             box.center = Vector3.zero;
-            box.size = new Vector3(3f, 3f, 0);
+            box.size = new Vector3(map.Unit, map.Unit, 0);
         }
 
         /// <summary>

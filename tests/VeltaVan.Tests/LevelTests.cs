@@ -176,8 +176,8 @@ public class LevelTests
         save.Init();
         save.SaveID = 0;
         save.GameTime = "00:00:00";
-        save.SaveStageInforList.Add(new SaveStage { StageID = 1, StageState = 4 });
-        save.SaveStageInforList.Add(new SaveStage { StageID = 2, StageState = 2 });
+        save.SaveStageInforList.Add(new SaveStage { StageID = 1, StageState = (int)StageStateType.Pass });
+        save.SaveStageInforList.Add(new SaveStage { StageID = 2, StageState = (int)StageStateType.UnlockUI });
         Game.WriteSlot(data, 0, save);
         try
         {

@@ -12,7 +12,7 @@ public class SaveStageTests
     /// Writes a slot file as SaveWrite writes it: SaveData/Save{ID}.sav holding the slot's JSON, with
     /// the given (stage, state, attribute) entries.
     /// </summary>
-    private static void WriteSlot(string data, int id, int[] debris, params (int stage, int state, int attribute)[] stages)
+    private static void WriteSlot(string data, int id, int[] debris, params (int stage, StageStateType state, StageAttribute attribute)[] stages)
     {
         var save = new SaveObject();
         save.Init();
@@ -24,7 +24,7 @@ public class SaveStageTests
         save.cGInforList.Add(new CGInfor { talkevent = 1, CGStep = 2 });
         foreach (var s in stages)
         {
-            save.SaveStageInforList.Add(new SaveStage { StageID = s.stage, StageState = s.state, StageAttribute = s.attribute });
+            save.SaveStageInforList.Add(new SaveStage { StageID = s.stage, StageState = (int)s.state, StageAttribute = (int)s.attribute });
         }
         Game.WriteSlot(data, id, save);
     }
@@ -62,15 +62,15 @@ public class SaveStageTests
     public void ALoadedSlotIsAutosavedToSlotZeroAndTheNextStartRestoresIt()
     {
         string data = Game.NewDataFolder();
-        WriteSlot(data, 2, new[] { 105 }, (1, 4, 0), (2, 2, 0), (3, 0, 0));
+        WriteSlot(data, 2, new[] { 105 }, (1, StageStateType.Pass, StageAttribute.Normal), (2, StageStateType.UnlockUI, StageAttribute.Normal), (3, StageStateType.LOCK, StageAttribute.Normal));
         try
         {
             Game.Run("open SaveInfomationPageView\nclick SaveFileUI/LoadBtn\nclick RightBottom/LoadBtn\nclick LeftBtn\nwait 120\n", data);
             SaveObject save = Game.ReadSlot(data, 0);
             Assert.Equal(0, save.SaveID);
             Assert.Equal(13, save.SaveStageInforList.Count);
-            Assert.Equal(4, save.SaveStageInforList[0].StageState);
-            Assert.Equal(2, save.SaveStageInforList[1].StageState);
+            Assert.Equal((int)StageStateType.Pass, save.SaveStageInforList[0].StageState);
+            Assert.Equal((int)StageStateType.UnlockUI, save.SaveStageInforList[1].StageState);
             Assert.Equal(0, save.SaveStageInforList[2].StageAttribute);
             Assert.Equal(1, save.SaveStageInforList[12].StageAttribute);
             Assert.Equal(new[] { 105 }, save.DebrisID);
@@ -94,9 +94,9 @@ public class SaveStageTests
     public void SaveSlotPageListsAndDeletesSlotsButKeepsSlotZero()
     {
         string data = Game.NewDataFolder();
-        WriteSlot(data, 0, new int[0], (1, 2, 0));
-        WriteSlot(data, 2, new int[0], (1, 4, 0), (2, 2, 0));
-        WriteSlot(data, 3, new int[0], (1, 4, 0), (2, 2, 0));
+        WriteSlot(data, 0, new int[0], (1, StageStateType.UnlockUI, StageAttribute.Normal));
+        WriteSlot(data, 2, new int[0], (1, StageStateType.Pass, StageAttribute.Normal), (2, StageStateType.UnlockUI, StageAttribute.Normal));
+        WriteSlot(data, 3, new int[0], (1, StageStateType.Pass, StageAttribute.Normal), (2, StageStateType.UnlockUI, StageAttribute.Normal));
         try
         {
             string[] shows = Game.Shows(Game.Run("open SaveInfomationPageView\nshow\nclick SaveInfomationPageView/LoadBtn\nclick DeletSaveBtn\nshow\n"
@@ -141,7 +141,7 @@ public class SaveStageTests
     public void ReplayPageShowsEachStageAndLoadsIt()
     {
         string data = Game.NewDataFolder();
-        WriteSlot(data, 0, new int[0], (1, 4, 0), (2, 2, 0));
+        WriteSlot(data, 0, new int[0], (1, StageStateType.Pass, StageAttribute.Normal), (2, StageStateType.UnlockUI, StageAttribute.Normal));
         try
         {
             string[] shows = Game.Shows(Game.Run("click BeginButton\nwait 120\nopen SelectResetPlayStagePageView\nshow\n"

@@ -19,7 +19,7 @@ public class StoryTests
         var save = new SaveObject();
         for (int id = 1; id <= 13; id++)
         {
-            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = id <= stage ? 4 : 2 });
+            save.SaveStageInforList.Add(new SaveStage { StageID = id, StageState = (int)(id <= stage ? StageStateType.Pass : StageStateType.UnlockUI) });
         }
         save.cGInforList.Add(new CGInfor { talkevent = stage, CGStep = (int)CGState.ALLAnimaiton });
         save.DebrisID.AddRange(debris);
@@ -147,7 +147,7 @@ public class StoryTests
         // Stage 3, the hidden one, was left closed; all the others were passed, the last one too.
         string data = PassedUpTo(2);
         SaveObject save = Game.ReadSlot(data, 0);
-        save.SaveStageInforList.ForEach(stage => stage.StageState = stage.StageID == 3 ? 1 : 4);
+        save.SaveStageInforList.ForEach(stage => stage.StageState = (int)(stage.StageID == 3 ? StageStateType.LockUI : StageStateType.Pass));
         Game.WriteSlot(data, 0, save);
         string show = ShowsOn(data, "click BeginButton\nwait 60\nclick StageUI/EnterButton#2\nwait 30\nclick RightBtn\nwait 30\nshow\n")[0];
 
