@@ -23,8 +23,8 @@ public class UIManager : Singletone<UIManager>
     private Dictionary<UILayer,WindowBase> LayerDic = new Dictionary<UILayer,WindowBase>();
 
     /// <summary>
-    /// Every navigation method here sets this to true, and nothing in this class sets it back to
-    /// false.
+    /// GoPage, AddPage, Back and ClosePage set this to true, and nothing in this class sets it back
+    /// to false.
     /// </summary>
     public bool IsUIInAction;
 

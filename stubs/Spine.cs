@@ -249,7 +249,7 @@ namespace Spine.Unity
             state = new Spine.AnimationState(data);
             if (!live.Contains(this))
                 live.Add(this);
-            // Removing first keeps one subscription, also after the engine's state was reset.
+            // Removing first keeps one subscription.
             EngineLoop.Frame -= Tick;
             EngineLoop.Frame += Tick;
         }

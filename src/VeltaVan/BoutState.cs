@@ -1,7 +1,7 @@
 namespace VeltaVan
 {
     /// <summary>
-    /// The phases of a round, in the order they run.
+    /// The phases of a round; SurvivalGame.TransitionBoutState runs the matching phase.
     /// </summary>
     public enum BoutState
     {

@@ -2,8 +2,8 @@
  * Base for map tiles. The constructor copies a tile row's ID, name, position, layer, asset, guide
  * image and hint id into the entity, and subclasses supply the walking and placement rules. The
  * tile also drives a hint overlay made of a sprite and an animator: InitHint stores both and hides
- * them, StopLay chooses which hint sprite fits the held orb, and SetEnbale shows or hides the
- * overlay. SetHintSprite writes to the stored sprite renderer directly, so InitHint has to run
+ * them, SpriteHintFrameEnbale picks the hint sprite from StopLay's answer for the held orb, and
+ * SetEnbale shows or hides the overlay. SetHintSprite writes to the stored sprite renderer directly, so InitHint has to run
  * before any hint sprite is set. Assigning HasLand moves the tile under its holder and lets the
  * subclass swap its own sprite.
  */
