@@ -202,7 +202,6 @@ public class TalkManager : Singletone<TalkManager>
     public void Init()
     {
         List<Talk_Data> talk_DataList = DataToObject<Talk_Data>.GetDataAllList();
-        List<int> temp_TalkEventIDList = new List<int>();
         for (int i = 0; i < talk_DataList.Count; i++)
         {
             // TalkEventDic is not cleared, so a repeated Init only adds IDs it has not seen
