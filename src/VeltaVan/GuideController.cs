@@ -23,7 +23,6 @@ namespace VeltaVan
         public GuideController()
         {
             HintQueue = new Queue<Action>();
-            m_GuideQueue = new Queue<SGGuide>();
             m_CurrentHintState = HintState.HintNone;
         }
 

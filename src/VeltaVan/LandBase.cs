@@ -3,9 +3,9 @@
  * image and hint id into the entity, and subclasses supply the walking and placement rules. The
  * tile also drives a hint overlay made of a sprite and an animator: InitHint stores both and hides
  * them, SpriteHintFrameEnbale picks the hint sprite from StopLay's answer for the held orb, and
- * SetEnbale shows or hides the overlay. SetHintSprite writes to the stored sprite renderer directly, so InitHint has to run
- * before any hint sprite is set. Assigning HasLand moves the tile under its holder and lets the
- * subclass swap its own sprite.
+ * SetEnbale shows or hides the overlay. SetHintSprite writes to the stored sprite renderer
+ * directly, so InitHint has to run before any hint sprite is set. Assigning HasLand moves the tile
+ * under its holder and lets the subclass swap its own sprite.
  */
 using UnityEngine;
 
